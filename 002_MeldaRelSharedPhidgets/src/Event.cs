@@ -28,4 +28,24 @@ namespace MeldaRel.SharedPhidgets
         }
 
     }
+
+    public delegate void UpdatedImageEventHandler(object sender, UpdatedImageEventArgs e);
+
+    /// <summary>
+    /// How a menu entry was selected.
+    /// </summary>
+    public enum MenuSelectType
+    {
+    }
+
+    /// <summary>
+    /// The colour presets of GraphicsText.
+    /// </summary>
+    public enum MessageStylePreset
+    {
+        MessageBlackBlue,
+        MessageBlackWhite,
+        MessageWithImage,
+        MessageGrayscale
+    }
 }

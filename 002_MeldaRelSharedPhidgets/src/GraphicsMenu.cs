@@ -104,7 +104,7 @@ namespace MeldaRel.SharedPhidgets
 						} 
 						else
 						{
-							UpdatedImage(this,e); 
+							del(this,e); 
 						}
 					}
 					catch{}
@@ -365,8 +365,8 @@ Description("The highlight background color of the selected item.")
 		/// <summary>
 		/// Finds the largest font size that fits every item in one row's area, with a 2 px margin
 		/// each way. It tries the height and then the width, takes the smaller of the two, and
-		/// keeps the minimum over all items. The result lies between 3 and 38: it starts at 5 or
-		/// 18, is capped at 40, and then has 2 subtracted.
+		/// keeps the minimum over all items. The result lies between 3 and 38: both searches start at
+		/// 5, the result is capped at 40, and then has 2 subtracted.
 		/// </summary>
 		private int GetOptimalFontSize(Graphics g)
 		{
@@ -395,7 +395,7 @@ Description("The highlight background color of the selected item.")
 				}
 				basefont = new Font(arial,goodheight,font);
 				basesize = g.MeasureString(str,basefont);
-				int goodwidth = 18;
+				int goodwidth = goodheight;
 				while(((int)basesize.Width) < size.Width)
 				{
 					goodwidth++;

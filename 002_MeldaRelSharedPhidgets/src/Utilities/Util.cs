@@ -7,6 +7,17 @@ namespace MeldaRel.SharedPhidgets.Utilities
 	public class Util
 	{
 		/// <summary>
+		/// True only while the code runs inside a forms designer.
+		/// </summary>
+		public static bool InDevelopmentEnvironment
+		{
+			get
+			{
+				return System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime;
+			}
+		}
+
+		/// <summary>
 		/// The shared dictionary root is stripped when present. Otherwise only a leading "/" is
 		/// dropped. E.g. "/sharedphidgets/a/b" and "/a/b" both give ["a","b"].
 		/// </summary>
