@@ -38,7 +38,7 @@ namespace MeldaRel.SharedPhidgets
 		public static readonly string DEVICE_GSM_GATEWAY = "gsmgateway";
 
 		/// <summary>
-		/// Util strips this whole prefix, slashes included, before splitting a path.
+		/// The root of every device path: /sharedphidgets/type/serial/attribute.
 		/// </summary>
 		public const string SHAREDDICTIONARY_ROOT = "/sharedphidgets/";
 		public const string SHAREDDICTIONARY_ROOT_APPLIANCES = "/appliances/";

@@ -114,7 +114,7 @@ namespace MeldaRel.SharedPhidgets
 		public string GetMetadata(string key)
 		{
 			if(sd.Contains(sharedDictionaryPath + "metadata/" + key ))
-				return (string)sd[sharedDictionaryPath + "metadata/" + key];
+				return Convert.ToString(sd[sharedDictionaryPath + "metadata/" + key]);
 			else
 				return "";
 		}
@@ -152,7 +152,8 @@ namespace MeldaRel.SharedPhidgets
 		}
 		
 		/// <summary>
-		/// Every value must be a string, or the cast throws.
+		/// Values that are not strings, such as the simulators' bool "simulation", are given as
+		/// their text.
 		/// </summary>
 		public Hashtable GetMetadataHashtable()
 		{
@@ -164,7 +165,7 @@ namespace MeldaRel.SharedPhidgets
 				// Index 5 is taken as the key, the element after "metadata" in
 				// /sharedphidgets/type/serial/metadata/key.
 				string key = elem.GetValue(5).ToString();
-				string value = (string)next.Value;
+				string value = Convert.ToString(next.Value);
 				// Hashtable.Add throws if the same key appears twice.
 				metaData.Add(key, value);
 			}

@@ -160,8 +160,8 @@ namespace MeldaRel.SharedPhidgets
             // ("attached", "error").
             string serial = items.GetValue(4).ToString();
 
-            // A Leave on the "attached" key detaches whatever the value is.
-            if (e.Reason == SubscriptionNotification.Leave) { // scopes was modified under "../attached", so always should be False -> Detach device
+            // A Removed on the "attached" key detaches whatever the value is.
+            if (e.Reason == SubscriptionNotification.Removed) { // scopes was modified under "../attached", so always should be False -> Detach device
                 if (serial == "attached") {
                     DeviceDescription d = new DeviceDescription(clas, type);
                     try {
@@ -202,6 +202,7 @@ namespace MeldaRel.SharedPhidgets
                     this.OnDetach(this, new DeviceManagerEventArgs(d));
                 }
             } else if (serial == "error") {
+                this.OnError(this, new ErrorEventArgs(new DeviceDescription(clas, type), e.Value.ToString()));
             }
         }
 

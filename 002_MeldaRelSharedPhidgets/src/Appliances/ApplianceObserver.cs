@@ -47,7 +47,7 @@ namespace MeldaRel.SharedPhidgets.Appliances
 
         void subscription_Notified(object sender, SubscriptionEventArgs e)
         {
-            if (e.Reason == SubscriptionNotification.SubscriptionChanged)
+            if (e.Reason == SubscriptionNotification.Enter)
                 return;
 
             // Element 3 names the appliance-level entry. Element 5, when present, marks a "path"
@@ -72,7 +72,7 @@ namespace MeldaRel.SharedPhidgets.Appliances
                 {
                     // When a "path" entry is lost, its subscription is removed. Any other
                     // notification (re)adds it, and AddSubscription ignores duplicates.
-                    if (e.Reason == SubscriptionNotification.SubscriptionLost)
+                    if (e.Reason == SubscriptionNotification.Removed)
                     {
                         RemoveSubscription(path);
                     }
@@ -185,7 +185,7 @@ namespace MeldaRel.SharedPhidgets.Appliances
         }
         private void subscriptionArray_Notified(object sender, SubscriptionEventArgs e)
         {
-            if (e.Reason == SubscriptionNotification.SubscriptionChanged || e.Reason == SubscriptionNotification.SubscriptionLost)
+            if (e.Reason == SubscriptionNotification.Enter || e.Reason == SubscriptionNotification.Removed)
                 return;
 
             // Paths containing "/set", in any letter case, are control requests. They are
@@ -233,7 +233,7 @@ namespace MeldaRel.SharedPhidgets.Appliances
                         }
                         else
                         {
-                            NotifiedProcessing(this, e);
+                            del(this, e);
                         }
                     }
                     catch

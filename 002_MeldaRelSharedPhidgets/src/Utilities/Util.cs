@@ -18,19 +18,22 @@ namespace MeldaRel.SharedPhidgets.Utilities
 		}
 
 		/// <summary>
-		/// The shared dictionary root is stripped when present. Otherwise only a leading "/" is
-		/// dropped. E.g. "/sharedphidgets/a/b" and "/a/b" both give ["a","b"].
+		/// The plain split of the path on "/": "/sharedphidgets/type/serial/key/index" gives
+		/// ["", "sharedphidgets", "type", "serial", "key", "index"].
 		/// </summary>
 		public static Array GetPathElements(string absolutePathWithPrefix)
 		{
-			if (absolutePathWithPrefix.StartsWith(Constants.SHAREDDICTIONARY_ROOT))
-			{
-				return GetPathElements(absolutePathWithPrefix, Constants.SHAREDDICTIONARY_ROOT);
-			}
-			else
-			{
-				return GetPathElements(absolutePathWithPrefix, "");
-			}
+			return absolutePathWithPrefix.Split(Constants.SHAREDDICTIONARY_PATH_SEPARATOR[0]);
+		}
+
+		/// <summary>
+		/// The address of the shared dictionary server on this machine; the environment variable
+		/// SHAREDDICTIONARY_URL points it elsewhere.
+		/// </summary>
+		public static string GetDefaultServer()
+		{
+			string url = Environment.GetEnvironmentVariable("SHAREDDICTIONARY_URL");
+			return String.IsNullOrEmpty(url) ? "tcp://localhost:4050/" : url;
 		}
 		
 		public static Array GetPathElements(string absolutePathWithPrefix, string prefix)

@@ -1,0 +1,50 @@
+using System;
+
+namespace MeldaRel.SharedPhidgets
+{
+	public delegate void DeviceManagerEventHandler(object sender, DeviceManagerEventArgs e);
+	public delegate void ErrorEventHandler(object sender, ErrorEventArgs e);
+
+	/// <summary>
+	/// The device that a DeviceManager saw attach or detach.
+	/// </summary>
+	public class DeviceManagerEventArgs : EventArgs
+	{
+		private DeviceDescription device;
+
+		public DeviceManagerEventArgs(DeviceDescription device)
+		{
+			this.device = device;
+		}
+
+		public DeviceDescription Device
+		{
+			get { return device; }
+		}
+	}
+
+	/// <summary>
+	/// The error that a device reported under its "error" entry.
+	/// </summary>
+	public class ErrorEventArgs : EventArgs
+	{
+		private DeviceDescription device;
+		private string description;
+
+		public ErrorEventArgs(DeviceDescription device, string description)
+		{
+			this.device = device;
+			this.description = description;
+		}
+
+		public DeviceDescription Device
+		{
+			get { return device; }
+		}
+
+		public string Description
+		{
+			get { return description; }
+		}
+	}
+}
