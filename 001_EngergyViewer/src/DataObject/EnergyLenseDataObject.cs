@@ -228,10 +228,9 @@ namespace EngergyViewer.DataObject
 
              }
 
-              // The baseline counts the whole day at the on-state wattage. The 3600 * 1000 factor
-              // is applied to a value that the daily totals are divided by, so the ratio depends
-              // on the units stored in dailysummaryview.
-              totalKWH = averageWattageWhenON * 3600 * 1000 * 24 * totalDays;
+              // The baseline counts the whole day at the on-state wattage, in kWh like the daily
+              // totals: W * 24 h * days / 1000.
+              totalKWH = averageWattageWhenON * 24 * totalDays / 1000.0;
               
               // The ratio is zero when averageWattageWhenON is zero, because the divisor is then
               // zero too.
@@ -282,9 +281,9 @@ namespace EngergyViewer.DataObject
                  totalDays++;
              }
 
-             // This has the same full-day baseline as UpdateTotalKWHByNumberOfDate, despite the
-             // name.
-             totalCost = averageWattageWhenON * 3600 * 1000 * 24 * totalDays;
+             // This has the same full-day baseline in kWh as UpdateTotalKWHByNumberOfDate, despite
+             // the name.
+             totalCost = averageWattageWhenON * 24 * totalDays / 1000.0;
 
              ratioForKWH = (float)(totalKWH / totalCost);
 

@@ -5,6 +5,14 @@ using System.Windows.Threading;
 namespace EnergyViewer {
     public class App : Application {
         /// <summary>
+        /// Opens the main window and runs until it closes.
+        /// </summary>
+        [STAThread]
+        public static void Main() {
+            new App().Run(new Window1());
+        }
+
+        /// <summary>
         /// Hooked in the constructor so errors are reported from startup on.
         /// </summary>
         public App() {
