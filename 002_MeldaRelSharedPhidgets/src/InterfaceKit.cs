@@ -62,6 +62,7 @@ namespace MeldaRel.SharedPhidgets
 			// Started from both constructors, so every instance owns a looping background thread
 			// until Dispose aborts it.
 			threadFallback = new Thread(new ThreadStart(ThreadFallbackRun));
+			threadFallback.IsBackground = true;
 			threadFallback.Start();
 		}
 
@@ -420,25 +421,25 @@ namespace MeldaRel.SharedPhidgets
 
 		protected override void subscription_Notified(object sender, SubscriptionEventArgs e){
 
-			// Entry switches carry nothing this component uses.
-			if( e.Reason == SubscriptionNotification.EntrySwitched)
+			// Entries present when the subscription started carry nothing this component uses.
+			if( e.Reason == SubscriptionNotification.Enter)
 				return;
 
-			// path = "sharedphidgets/phidgets/<type>/<serial>/<property>"
+			// path = "/sharedphidgets/<type>/<serial>/<property>[/<index>]"
 			Array elementsOfPath = MeldaRel.SharedPhidgets.Utilities.Util.GetPathElements(e.Path);
 
-			// path = "sharedphidgets/phidgets/<type>/<serial>"
+			// path = "/sharedphidgets/<type>/<serial>"
 			if( elementsOfPath.Length < 5 )
 				return;
 
-			// Indexes 2 to 4 assume the path layout
-			// "sharedphidgets/phidgets/<type>/<serial>/<property>".
+			// Indexes 2 to 4 follow the path layout
+			// "/sharedphidgets/<type>/<serial>/<property>", element 0 being empty.
 			string type = elementsOfPath.GetValue(2).ToString();
 			string serial = elementsOfPath.GetValue(3).ToString();
 			string property = elementsOfPath.GetValue(4).ToString();
 
 			// The entry was removed by KeepAlive (Detach)
-			if(e.Reason == SubscriptionNotification.EntryRemoved){
+			if(e.Reason == SubscriptionNotification.Removed){
 				// Removal of the "attached" entry is treated as a detach.
 				if( property == "attached"){
 					OnDetach(new EventArgs());

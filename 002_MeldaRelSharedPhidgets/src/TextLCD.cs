@@ -231,12 +231,12 @@ namespace MeldaRel.SharedPhidgets
 		}
 		protected override void subscription_Notified(object sender, SubscriptionEventArgs e)
 		{
-			if(e.Reason == SubscriptionNotification.SubscriptionPublished)
+			if(e.Reason == SubscriptionNotification.Enter)
 				return;
 
-			// Elements are counted after the shared dictionary root, e.g.
-			// "/sharedphidgets/a/b/textlcd/42/text" gives ["a","b","textlcd","42","text"]: type at
-			// 2, serial at 3, attribute at 4.
+			// Elements are the plain split of the path, e.g. "/sharedphidgets/textlcd/42/text"
+			// gives ["","sharedphidgets","textlcd","42","text"]: type at 2, serial at 3,
+			// attribute at 4.
 			Array pathParts = Util.GetPathElements(e.Path);
 			// the path must have 5 components
 			if (pathParts.Length < 5)
@@ -248,7 +248,7 @@ namespace MeldaRel.SharedPhidgets
 
 			// A deleted "attached" entry counts as a detach before the phidget type is checked, so
 			// it applies to any type.
-			if (e.Reason == SubscriptionNotification.DictionaryDeleted)
+			if (e.Reason == SubscriptionNotification.Removed)
 			{
 				if (attribute == "attached")
 				{

@@ -55,7 +55,7 @@ namespace MeldaRel.Tests
 		{
 			Shared.Open();
 			SharedDictionary device = Shared.Device();
-			device["/sharedphidgets/rfid/111/attached"] = true;
+			Shared.Publish(device, "/sharedphidgets/rfid/111", "attached", true);
 			DeviceManager manager = new DeviceManager();
 			manager.Enabled = true;
 			List<string> attached = new List<string>();

@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MeldaRel.Networking;
@@ -12,7 +13,8 @@ using Xunit;
 namespace MeldaRel.Tests
 {
 	/// <summary>
-	/// Starts the stand-in server in-process on a free loopback port and connects to it.
+	/// Starts the stand-in server in-process on a free loopback port and connects to it. Each
+	/// test starts with Open, so it finds an empty dictionary.
 	/// </summary>
 	static class Shared
 	{
@@ -20,21 +22,29 @@ namespace MeldaRel.Tests
 		public static string Url;
 
 		/// <summary>
-		/// Opens the process's connection (ConnectionSingleton), and points Util.GetDefaultServer
-		/// at the same server.
+		/// Starts a new, empty server and opens the process's connection (ConnectionSingleton) to
+		/// it; Util.GetDefaultServer points at the same server.
 		/// </summary>
 		public static SharedDictionary Open()
 		{
-			if (server == null)
-			{
-				server = new SharedDictionaryServer(IPAddress.Loopback, 0);
-				server.Start();
-				Url = "tcp://localhost:" + server.Port + "/";
-				Environment.SetEnvironmentVariable("SHAREDDICTIONARY_URL", Url);
-			}
+			ConnectionSingleton.Instance.CloseSharedDictionary();
+			if (server != null)
+				server.Stop();
+			server = new SharedDictionaryServer(IPAddress.Loopback, 0);
+			server.Start();
+			Url = "tcp://localhost:" + server.Port + "/";
+			Environment.SetEnvironmentVariable("SHAREDDICTIONARY_URL", Url);
 			ConnectionSingleton.Instance.SetSharedDictionaryAddress(Url);
 			ConnectionSingleton.Instance.OpenSharedDictionary();
 			return ConnectionSingleton.Instance.GetSharedDictionary();
+		}
+
+		/// <summary>
+		/// The process's own connection, which the components write through.
+		/// </summary>
+		public static SharedDictionary Dictionary
+		{
+			get { return ConnectionSingleton.Instance.GetSharedDictionary(); }
 		}
 
 		/// <summary>
@@ -42,11 +52,39 @@ namespace MeldaRel.Tests
 		/// </summary>
 		public static SharedDictionary Device()
 		{
-			Open();
 			SharedDictionary device = new SharedDictionary();
 			device.Url = Url;
 			device.Open();
 			return device;
+		}
+
+		/// <summary>
+		/// Writes key/value pairs under a device path, as the device would, and waits until the
+		/// process's own connection has them.
+		/// </summary>
+		public static void Publish(SharedDictionary device, string path, params object[] keysAndValues)
+		{
+			for (int i = 0; i < keysAndValues.Length; i += 2)
+				device[path + "/" + keysAndValues[i]] = keysAndValues[i + 1];
+			for (int i = 0; i < keysAndValues.Length; i += 2)
+				WaitFor(() => Equals(Dictionary[path + "/" + keysAndValues[i]], keysAndValues[i + 1]));
+		}
+
+		/// <summary>
+		/// A private field of a control, such as one of a skin's controls.
+		/// </summary>
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+
+		/// <summary>
+		/// Raises a control's MouseUp, as a person's click does.
+		/// </summary>
+		public static void MouseUp(Control control)
+		{
+			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
 		}
 
 		/// <summary>

@@ -36,6 +36,15 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			return String.IsNullOrEmpty(url) ? "tcp://localhost:4050/" : url;
 		}
 		
+		/// <summary>
+		/// The text after the first c, or "" when s holds no c.
+		/// </summary>
+		public static string RightOf(string s, char c)
+		{
+			int index = s.IndexOf(c);
+			return index < 0 ? "" : s.Substring(index + 1);
+		}
+
 		public static Array GetPathElements(string absolutePathWithPrefix, string prefix)
 		{
 			ArrayList elements = new ArrayList();
