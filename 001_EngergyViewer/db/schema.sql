@@ -50,7 +50,7 @@ CREATE OR REPLACE VIEW sigpointdatetimeview AS
 	ORDER BY applianceid, timestamp;
 
 -- kWh per appliance and day, each reading counted on the day it starts (the running one up to
--- now); CO2 at 0.5 kg and cost at 0.2 dollars per kWh.
+-- now); CO2 at 0.5 kg and cost at 0.2 dollars per kWh, the site's rates: change them here.
 CREATE OR REPLACE VIEW dailysummaryview AS
 	SELECT applianceid, date, SUM(kwh) AS totalkwh, SUM(kwh) * 0.5 AS totalco2,
 		SUM(kwh) * 0.2 AS totalcost, SUM(IF(powerstate = 'on', 0, kwh)) AS totalkwh_not_eff
