@@ -203,9 +203,9 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 
         private void subscription_Notified(object sender, MeldaRel.Networking.SubscriptionEventArgs e)
         {
-            // Removals and empty paths are ignored. Later code assumes at least five '/'-separated
-            // elements.
-            if (e.Reason == MeldaRel.Networking.SubscriptionNotification.NotifyRemoved || e.Path == "") return;
+            // Entries that were there before the view (Enter) and empty paths are ignored. Later
+            // code assumes at least five '/'-separated elements.
+            if (e.Reason == MeldaRel.Networking.SubscriptionNotification.Enter || e.Path == "") return;
 
             char[] pathSeperator = {'/'};
             System.Array pathElements = e.Path.Split(pathSeperator);
@@ -213,7 +213,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
             if (pathElements.Length < 5) return;
 
             string name = pathElements.GetValue(4).ToString();
-            if (e.Reason == SubscriptionNotification.NotifyExpiration)
+            if (e.Reason == SubscriptionNotification.Removed)
             {
                 if (name == "attached")
                 {
@@ -222,7 +222,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
             }
             else
             {
-                // Expiration is the only reason allowed a null value. Every later branch calls
+                // Removal is the only reason allowed a null value. Every later branch calls
                 // GetType on e.Value.
                 if (e.Value == null) return;
                 if (name == "attached")
@@ -326,6 +326,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		public void StartRenderer()
 		{
 			this.renderer = new Thread(new ThreadStart(RunRenderer)); 			
+			this.renderer.IsBackground = true;
 			this.renderer.Start();
 		}		
 

@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 using MeldaRel.SharedPhidgets.Utilities;
 using MeldaRel.SharedPhidgets.Appliances;
 using MeldaRel.Networking;
+using MapControlPage;
 
 
 namespace MeldaRel.SharedPhidgets.MapComponent
@@ -74,6 +75,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		private string currentApplianceVisualization;
 		private bool saveControlWindowState;
 		private int currentZoomLevel;
+		private MapPage mapPage;
 
 		#region Designer fields
 		private System.Windows.Forms.WebBrowser virtualEarthMapBrowser;
@@ -353,6 +355,16 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 
 			// set Object for Scripting. this allows the Javascript code to call methods in this control
 			virtualEarthMapBrowser.ObjectForScripting = this;
+
+			// Without a browser engine (Mono) the page never loads: its stand-in takes its place.
+			if(virtualEarthMapBrowser.Document == null)
+			{
+				mapPage = new MapPage();
+				mapPage.Dock = DockStyle.Fill;
+				mapPage.ObjectForScripting = this;
+				Controls.Add(mapPage);
+				mapPage.BringToFront();
+			}
 							
 
 			// Setup Shared Dictionary Stuff:
@@ -422,12 +434,13 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 				return;
 
 			// remove Region from map & list view
-			if(e.Reason == SubscriptionNotification.ValueRemove)
+			if(e.Reason == SubscriptionNotification.Removed)
 			{
 				// For region paths, element 2 is the region ID and element 3 names the kind of
 				// entry (coordinates, name or metadata). Element 4 is the metadata key.
 				if(Util.GetElementFromPath(e.Path, 3).Equals("coordinates"))
 				{
+					ExecuteScriptSafe(DeleteRegion, Util.GetElementFromPath(e.Path, 2));
 					RemoveRegionFromListView(Util.GetElementFromPath(e.Path, 2));
 					return;
 				}
@@ -451,11 +464,11 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 				AddRegionToMap(regionID, coordinates);
 			}
 
-			// A name entry adds the region to the list view using the name value itself, not the
-			// ID from the path. A coordinates entry only draws the region on the map.
+			// A name entry adds the region to the list view under the ID from the path, as removal
+			// and metadata find it. A coordinates entry only draws the region on the map.
 			if(Util.GetElementFromPath(e.Path, 3).Equals("name"))
 			{
-				string id = e.Value.ToString();
+				string id = Util.GetElementFromPath(e.Path, 2);
 				AddRegionToListView(id);
 			}
 			// add the Metadata entry
@@ -470,11 +483,17 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		{
 			// Only new entries place pushpins. A moved appliance whose geolocation value changes
 			// is not re-placed by this handler.
-			if(e.Reason == SubscriptionNotification.ValueRemove || e.Reason == SubscriptionNotification.ValueChange)
+			if(e.Reason == SubscriptionNotification.ValueChange)
 				return;
 
 			if(Util.GetElementFromPath(e.Path, 3).Equals("geolocation"))
 			{
+				// A removed geolocation takes the appliance's pushpin off the map.
+				if(e.Reason == SubscriptionNotification.Removed)
+				{
+					ExecuteScriptSafe(RemovePushpinScript, "/appliances/"+Util.GetElementFromPath(e.Path, 2));
+					return;
+				}
 				GeoLocation g = new GeoLocation();
 				// The value is cast with "as", so a non-string value reaches Deserialize as null.
 				g.Deserialize(e.Value as string);
@@ -488,7 +507,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 
 		private void subscription_Notified(object sender, SubscriptionEventArgs e)
 		{
-			if(e.Reason == SubscriptionNotification.ValueRemove || e.Reason == SubscriptionNotification.ValueChange)
+			if(e.Reason == SubscriptionNotification.ValueChange)
 				return;
 
 			// Matches paths whose fourth element is "metadata" and fifth is "geolocation", as
@@ -496,6 +515,12 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			// broader, so the element checks do the real filtering.
 			if(Util.GetElementFromPath(e.Path, 4).Equals("metadata") && Util.GetElementFromPath(e.Path, 5).Equals("geolocation"))
 			{
+				// A removed geolocation takes the device's pushpin off the map.
+				if(e.Reason == SubscriptionNotification.Removed)
+				{
+					ExecuteScriptSafe(RemovePushpinScript, Util.GetDevicePathFromPath(e.Path));
+					return;
+				}
 				GeoLocation g = new GeoLocation();
 				g.Deserialize(e.Value as string);
 				AddComponentPushpinSafe(Util.GetDevicePathFromPath(e.Path), Util.GetTypeFromPath(e.Path), g.Latitude, g.Longitude);
@@ -742,6 +767,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			currentZoomLevel = int.Parse(zoom);
 
 			mapPos.SetPosition(lat, lon, int.Parse(zoom));
+			mapPos.Save();
 
 			labelMapLat.Text = lat.ToString();
 			labelMapLon.Text = lon.ToString();
@@ -757,10 +783,10 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			// update Floating Info Positions
 			foreach(FloatingControl fc in floatingControls)
 			{
-				// The loop stops at the first control without an anchor, so later controls in the
-				// list are not repositioned.
+				// A control without an anchor stays where it is; the later ones are still
+				// repositioned.
 				if(fc.PositionAnchor == null)
-					return; 
+					continue; 
 				
 				// The list index is passed as an ID so the script's reply can be matched back to
 				// the control. Removing a control from the list shifts the IDs of the ones after
@@ -800,6 +826,11 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		// not very elegant, but should do since we are closing the window anyway.
 		public void ExecuteScript(string scriptName, params object[] parameters)
 		{
+			if(mapPage != null)
+			{
+				mapPage.InvokeScript(scriptName, parameters);
+				return;
+			}
 			try
 			{
 				// InvokeScript fails while the document is still loading or after the browser is
@@ -847,6 +878,8 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			// were skipped by virtualEarthMapBrowser_Resize.
 			ExecuteScript(ResizeScript, virtualEarthMapBrowser.Width, virtualEarthMapBrowser.Height);
 			scriptLoadComplete = true;
+			// The map opens at the position remembered from the last run.
+			SetCenterAndZoom(mapPos.lat, mapPos.lon, mapPos.zoom);
 		}
 
 		/// <summary>
@@ -974,6 +1007,255 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			string viewName = comboBox.Text;
 			SetPresetView(viewName);
 		}
+
+		/// <summary>
+		/// Moves the map to one of the PRESET_ views; any other name leaves the map where it is.
+		/// </summary>
+		public void SetPresetView(string name)
+		{
+			if(name == PRESET_WEIMAR_BUW)
+				SetCenterAndZoom(50.9743, 11.3290, 17);
+			else if(name == PRESET_WEIMAR_HOME)
+				SetCenterAndZoom(50.9795, 11.3235, 14);
+			else if(name == PRESET_ILAB)
+				SetCenterAndZoom(51.0802, -114.1304, 18);
+			else if(name == PRESET_UOFC)
+				SetCenterAndZoom(51.0780, -114.1330, 15);
+			else if(name == PRESET_CAMBRIDGE)
+				SetCenterAndZoom(52.1947, 0.1353, 17);
+			else if(name == PRESET_WORLD)
+				SetCenterAndZoom(0, 0, 1);
+		}
+
+		/// <summary>
+		/// Occurs when the map shows another position or zoom level.
+		/// </summary>
+		public event EventHandler<ViewChangeEventArgs> ViewChange;
+
+		protected virtual void OnViewChange(ViewChangeEventArgs e)
+		{
+			if(ViewChange == null)
+				return;
+			foreach(EventHandler<ViewChangeEventArgs> handler in ViewChange.GetInvocationList())
+			{
+				// synchronize with the handler's UI thread
+				System.ComponentModel.ISynchronizeInvoke target = handler.Target as System.ComponentModel.ISynchronizeInvoke;
+				if(target != null && target.InvokeRequired)
+					target.Invoke(handler, new object[] {this, e});
+				else
+					handler(this, e);
+			}
+		}
+
+		#region Control panel
+		/// <summary>
+		/// Brings the control panel, its button and the activity panel above the map.
+		/// </summary>
+		public void BringControlPanelToFront()
+		{
+			panelControls.BringToFront();
+			checkBoxControls.BringToFront();
+			panelMapActivity.BringToFront();
+		}
+
+		public void ShowControls(bool show)
+		{
+			checkBoxControls.Checked = show;
+			panelControls.Visible = show;
+			if(show)
+				BringControlPanelToFront();
+		}
+
+		/// <summary>
+		/// Shows a message to the user above the map; Finish and Cancel only if asked for.
+		/// </summary>
+		public void ShowActivityPanel(string message, bool showFinishCancel)
+		{
+			labelActivityMessage.Text = message;
+			buttonFinish.Visible = showFinishCancel;
+			buttonCancel.Visible = showFinishCancel;
+			panelMapActivity.Visible = true;
+			panelMapActivity.BringToFront();
+		}
+
+		public void HideActivityPanel()
+		{
+			panelMapActivity.Visible = false;
+		}
+
+		public void ChangeCursor(CursorType cursor)
+		{
+			ExecuteScript(ChangeCursorScript, cursor == CursorType.Crosshair ? "crosshair" : "default");
+		}
+
+		/// <summary>
+		/// The next click on the map places the device shown in the device container.
+		/// </summary>
+		private void buttonPlaceHardwareOnMap_Click(object sender, System.EventArgs e)
+		{
+			currentPlacingMode = PlacingMode.Component;
+			ChangeCursor(CursorType.Crosshair);
+			ShowActivityPanel("Set the position of the device.", false);
+		}
+
+		/// <summary>
+		/// The next click on the map places the appliance chosen in the appliance list.
+		/// </summary>
+		private void buttonPlaceAppliance_Click(object sender, System.EventArgs e)
+		{
+			currentPlacingMode = PlacingMode.Appliance;
+			ChangeCursor(CursorType.Crosshair);
+			ShowActivityPanel("Set the position of the appliance.", false);
+		}
+		#endregion
+
+		#region Appliances and regions
+		// allow a script call from a non GUI thread
+		private void ExecuteScriptSafe(string scriptName, params object[] parameters)
+		{
+			if(this.InvokeRequired)
+				this.Invoke(new ExecuteScriptDelegate(ExecuteScript), scriptName, parameters);
+			else
+				ExecuteScript(scriptName, parameters);
+		}
+
+		/// <summary>
+		/// The name of the appliance at "/appliances/guid", "" if it has none.
+		/// </summary>
+		public string GetApplianceNameFromPath(string path)
+		{
+			return sharedDictionary[Constants.SHAREDDICTIONARY_ROOT_APPLIANCES+Util.GetElementFromPath(path, 2)+"/appliancename"] as string ?? "";
+		}
+
+		/// <summary>
+		/// The name of the region, or its ID while it has no name.
+		/// </summary>
+		public string GetRegionNameFromID(string id)
+		{
+			return sharedDictionary[Constants.SHAREDDICTIONARY_ROOT_REGIONS+id+"/name"] as string ?? id;
+		}
+
+		/// <summary>
+		/// Adds this appliance's own pushpin again, if it is placed, so that it stays drawn above
+		/// the pushpins added after it.
+		/// </summary>
+		private void RedrawCurrentAppliance()
+		{
+			string guid = sharedDictionary.Id.ToString();
+			string location = sharedDictionary[Constants.SHAREDDICTIONARY_ROOT_APPLIANCES+guid+"/geolocation"] as string;
+			if(location == null)
+				return;
+			GeoLocation g = new GeoLocation();
+			g.Deserialize(location);
+			AddAppliancePushpinSafe(Constants.SHAREDDICTIONARY_ROOT_APPLIANCES+guid, guid, g.Latitude, g.Longitude);
+		}
+
+		private void AddRegionToMap(string id, string coordinates)
+		{
+			ExecuteScriptSafe(AddRegionFromDictionary, id, coordinates);
+		}
+
+		private void AddRegionToListView(string id)
+		{
+			if(this.InvokeRequired)
+			{
+				SafeInvokeHelper.Invoke(this, "AddRegionToListView", id);
+				return;
+			}
+			if(!listViewRegions.Items.ContainsKey(id))
+				listViewRegions.Items.Add(id, GetRegionNameFromID(id), -1);
+		}
+
+		private void RemoveRegionFromListView(string id)
+		{
+			if(this.InvokeRequired)
+			{
+				SafeInvokeHelper.Invoke(this, "RemoveRegionFromListView", id);
+				return;
+			}
+			listViewRegions.Items.RemoveByKey(id);
+		}
+
+		/// <summary>
+		/// Lists one metadata entry of a region: region name, key and value.
+		/// </summary>
+		private void AddRegionMetadataEntryToListView(string id, string key, string value)
+		{
+			if(this.InvokeRequired)
+			{
+				SafeInvokeHelper.Invoke(this, "AddRegionMetadataEntryToListView", id, key, value);
+				return;
+			}
+			listViewRegionMetadata.Items.RemoveByKey(id+"/"+key);
+			ListViewItem item = listViewRegionMetadata.Items.Add(id+"/"+key, GetRegionNameFromID(id), -1);
+			item.SubItems.Add(key);
+			item.SubItems.Add(value);
+		}
+
+		private void RemoveMetadataEntryFromListView(string id, string key)
+		{
+			if(this.InvokeRequired)
+			{
+				SafeInvokeHelper.Invoke(this, "RemoveMetadataEntryFromListView", id, key);
+				return;
+			}
+			listViewRegionMetadata.Items.RemoveByKey(id+"/"+key);
+		}
+
+		/// <summary>
+		/// A region renamed in the list is renamed in the dictionary.
+		/// </summary>
+		private void listViewRegions_AfterLabelEdit(object sender, LabelEditEventArgs e)
+		{
+			if(e.Label != null)
+				AddDictionaryEntry(Constants.SHAREDDICTIONARY_ROOT_REGIONS+listViewRegions.Items[e.Item].Name+"/name", e.Label);
+		}
+
+		/// <summary>
+		/// Removes the entries of the selected regions from the dictionary; the lists and the map
+		/// follow their removal.
+		/// </summary>
+		private void buttonRemoveRegion_Click(object sender, System.EventArgs e)
+		{
+			foreach(ListViewItem item in listViewRegions.SelectedItems)
+				foreach(SharedDictionary.Entry entry in (IEnumerable)sharedDictionary[Constants.SHAREDDICTIONARY_ROOT_REGIONS+item.Name+"/*"])
+					sharedDictionary.Remove(entry.Path);
+		}
+		#endregion
+
+		#region Floating controls
+		/// <summary>
+		/// Opens a floating control with one view of the device at the path, below the floating
+		/// info panel. A placed device anchors it: it follows the device when the map moves.
+		/// </summary>
+		public void ShowFloatingControl(string path, VisualizationType vis)
+		{
+			FloatingControl fc = new FloatingControl();
+			fc.SetDevice(path, vis);
+			string location = sharedDictionary[path+"/metadata/geolocation"] as string;
+			if(location != null)
+			{
+				fc.PositionAnchor = new GeoLocation();
+				fc.PositionAnchor.Deserialize(location);
+			}
+			fc.Location = new Point(floatingInfo.Left, floatingInfo.Bottom);
+			fc.Disposed += delegate { floatingControls.Remove(fc); };
+			floatingControls.Add(fc);
+			Controls.Add(fc);
+			fc.BringToFront();
+			floatingInfo.Visible = false;
+		}
+
+		/// <summary>
+		/// This method is called from JavaScript with the pixel of a floating control's anchor, in
+		/// reply to GetPixel; id is the control's index in the list.
+		/// </summary>
+		public void GetPixelCompleted(int x, int y, int id)
+		{
+			if(id < floatingControls.Count)
+				((FloatingControl)floatingControls[id]).Location = new Point(x+11, y+15);
+		}
+		#endregion
 	}
 
 }

@@ -61,5 +61,101 @@ namespace MeldaRel.SharedPhidgets.Utilities
 				elements.Add(p);
 			return elements.ToArray();
 		}		
+
+		/// <summary>
+		/// Element index of the plain split of the path (GetPathElements), "" past the end:
+		/// "/sharedphidgets/type/serial/key" gives "type" for 2 and "" for 5.
+		/// </summary>
+		public static string GetElementFromPath(string path, int index)
+		{
+			string[] elements = path.Split(Constants.SHAREDDICTIONARY_PATH_SEPARATOR[0]);
+			return index < elements.Length ? elements[index] : "";
+		}
+
+		/// <summary>
+		/// The device part of a device entry's path: "/sharedphidgets/type/serial".
+		/// </summary>
+		public static string GetDevicePathFromPath(string path)
+		{
+			return Constants.SHAREDDICTIONARY_ROOT + GetElementFromPath(path, 2) + Constants.PATH_SEPARATOR + GetElementFromPath(path, 3);
+		}
+
+		public static bool IsDevicePath(string path)
+		{
+			return path.StartsWith(Constants.SHAREDDICTIONARY_ROOT);
+		}
+
+		public static bool IsAppliancePath(string path)
+		{
+			return path.StartsWith(Constants.SHAREDDICTIONARY_ROOT_APPLIANCES);
+		}
+
+		public static bool IsRegionPath(string path)
+		{
+			return path.StartsWith(Constants.SHAREDDICTIONARY_ROOT_REGIONS);
+		}
+
+		/// <summary>
+		/// A short label of the device's type, for the small badges on the map.
+		/// </summary>
+		public static string GetComponentShortName(string path)
+		{
+			string type = GetElementFromPath(path, 2);
+			switch (type)
+			{
+				case "interfacekit": return "IF Kit";
+				case "rfid": return "RFID";
+				case "servo": return "Servo";
+				case "textlcd": return "Text LCD";
+				case "accelerometer": return "Accel.";
+				case "encoder": return "Encoder";
+				case "led": return "LED";
+				case "weightsensor": return "Weight";
+				case "motorcontrol": return "Motor";
+				case "circulartouch": return "Touch";
+				case "graphiclcd": return "Display";
+				case "gps": return "GPS";
+				case "gsmgateway": return "GSM";
+			}
+			return type;
+		}
+
+		/// <summary>
+		/// Whether the device senses (MapControl.TYPE_SENSOR) or acts (MapControl.TYPE_ACTUATOR):
+		/// servos, motors, LEDs and displays act, every other device senses.
+		/// </summary>
+		public static string GetComponentVisType(string path)
+		{
+			switch (GetElementFromPath(path, 2))
+			{
+				case "servo":
+				case "motorcontrol":
+				case "led":
+				case "textlcd":
+				case "textled":
+				case "graphiclcd":
+					return MapComponent.MapControl.TYPE_ACTUATOR;
+			}
+			return MapComponent.MapControl.TYPE_SENSOR;
+		}
+
+		private static Hashtable identifiers = new Hashtable();
+
+		/// <summary>
+		/// A letter that tells the path apart from the others on the map: "A" for the first path
+		/// asked for, "B" for the second, ..., then "A2", "B2"; the same path keeps its letter.
+		/// </summary>
+		public static string GetUniqueIdentifier(string path)
+		{
+			lock (identifiers)
+			{
+				if (!identifiers.Contains(path))
+				{
+					int n = identifiers.Count;
+					identifiers[path] = ((char)('A' + n % 26)).ToString() + (n >= 26 ? (n / 26 + 1).ToString() : "");
+				}
+				return (string)identifiers[path];
+			}
+		}
 	}
 }
