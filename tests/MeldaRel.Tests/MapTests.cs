@@ -238,10 +238,12 @@ namespace MeldaRel.Tests
 				view.StartRenderer();
 				device[Device + "/sensor/0"] = 800;
 				Shared.WaitFor(() => Shared.Field<Queue>(view, "values").Contains(800));
-				Assert.Equal(Color.White.ToArgb(), Shared.Field<Bitmap>(view, "buffer").GetPixel(18, 25).ToArgb());
+				// the badge's disc: white while attached, grey once detached
+				Func<Color> disc = () => Shared.Field<Bitmap>(view, "buffer").GetPixel(18, 25);
+				Shared.WaitFor(() => disc().ToArgb() == Color.White.ToArgb());
 
 				device[Device + "/attached"] = false;
-				Shared.WaitFor(() => Shared.Field<Bitmap>(view, "buffer").GetPixel(18, 25).ToArgb() == Color.FromArgb(125, 125, 125).ToArgb());
+				Shared.WaitFor(() => disc().ToArgb() == Color.FromArgb(125, 125, 125).ToArgb());
 			}
 		}
 }
