@@ -18,7 +18,7 @@ namespace MeldaRel.SharedPhidgets
         private System.ComponentModel.IContainer components = null;
 
         private ConnectionManagerDialog dialog;
-        private SharedDictionary sharedDictionary;
+        private SharedDictionary sharedDictionary = ConnectionSingleton.Instance.GetSharedDictionary();
 
 
         /// <summary>
@@ -208,9 +208,8 @@ namespace MeldaRel.SharedPhidgets
         /// </summary>
         public void ShowConnectionDialogIfDisconnected()
         {
-            // Any status other than Connected, including connecting states, still shows the
-            // dialog.
-            if (sharedDictionary.Status == ConnectionStatus.Connected)
+            // Any status other than Open still shows the dialog.
+            if (sharedDictionary.Status == ConnectionStatus.Open)
                 return;
 
             dialog.InitControls();
@@ -298,6 +297,7 @@ namespace MeldaRel.SharedPhidgets
         /// </summary>
         private void InitControls()
         {
+			buttonDialog.Text = sharedDictionary.Status == ConnectionStatus.Open ? "Disconnect" : "Connect";
 
 			// We have to play it smart for very small buttons
 			// We expect buttons in the width range from 112 pixels (Strip), 88 pixels (compact), 38 pixels (tiny)
@@ -311,8 +311,8 @@ namespace MeldaRel.SharedPhidgets
 			{
 				this.displayText = true;
 		            
-				// Only Disconnected counts as red; every other status is shown as connected.
-				if (sharedDictionary.Status == ConnectionStatus.Disconnected)
+				// Only Closed counts as red; every other status is shown as connected.
+				if (sharedDictionary.Status == ConnectionStatus.Closed)
 				{
 					this.labelStatus.Text = "Disconnected";
 					this.labelStatus.BackColor = Constants.COLOR_RED;

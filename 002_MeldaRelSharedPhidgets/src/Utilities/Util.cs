@@ -45,6 +45,11 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			return index < 0 ? "" : s.Substring(index + 1);
 		}
 
+		public static bool FileExists(string file)
+		{
+			return System.IO.File.Exists(file);
+		}
+
 		public static Array GetPathElements(string absolutePathWithPrefix, string prefix)
 		{
 			ArrayList elements = new ArrayList();
