@@ -158,6 +158,7 @@ namespace MeldaRel.SharedPhidgets {
             this.panelAccelerometer.Controls.Add(this.pictureBoxAcceleration);
             this.panelAccelerometer.Controls.Add(this.pictureBoxBackground);
             this.panelAccelerometer.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelAccelerometer.Enabled = false;
             this.panelAccelerometer.Location = new System.Drawing.Point(3, 16);
             this.panelAccelerometer.Name = "panelAccelerometer";
             this.panelAccelerometer.Size = new System.Drawing.Size(457, 203);

@@ -110,7 +110,7 @@ namespace MeldaRel.SharedPhidgets
 
 		protected override void subscription_Notified(object sender, MeldaRel.Networking.SubscriptionEventArgs e)
 		{
-			if (e.Reason == SubscriptionNotification.NotifyRemoved) return;
+			if (e.Reason == SubscriptionNotification.Enter) return;
 
 			System.Array pathElements = Util.GetPathElements(e.Path);
 			if (pathElements.Length < 5) return;
@@ -119,9 +119,9 @@ namespace MeldaRel.SharedPhidgets
 			string serialOrID = pathElements.GetValue(3).ToString();			
 			string name = pathElements.GetValue(4).ToString();
 			
-			// An expired "attached" entry counts as a detach, and only fires if the component is
+			// A removed "attached" entry counts as a detach, and only fires if the component is
 			// currently attached.
-			if (e.Reason == SubscriptionNotification.NotifyExpiration)
+			if (e.Reason == SubscriptionNotification.Removed)
 			{
 				if (name == "attached")
 				{

@@ -11,7 +11,7 @@ using MeldaRel.SharedPhidgets.Utilities;
 namespace MeldaRel.SharedPhidgets
 {
     /// <summary>
-    /// Plots one integer value from the shared dictionary against elapsed seconds, sampling it on a
+    /// Plots one numeric value from the shared dictionary against elapsed seconds, sampling it on a
     /// timer while the dictionary connection is open.
     /// </summary>
     public class GraphSkin: UserControl
@@ -261,12 +261,11 @@ namespace MeldaRel.SharedPhidgets
             // Samples only while connected and while the key exists; otherwise the tick adds no
             // point but the axis still scrolls with time.
             if (sharedDictionary != null
-                && sharedDictionary.Status == MeldaRel.Networking.ConnectionStatus.Connected
+                && sharedDictionary.Status == MeldaRel.Networking.ConnectionStatus.Open
                 && sharedDictionary.Contains(subscription.Pattern))
             {
-                // The stored value is unboxed as int, so an entry holding any other type throws
-                // InvalidCastException here.
-                list.Add(time, (double)(int)sharedDictionary[subscription.Pattern]);
+                // Any numeric entry (int or double) is plotted.
+                list.Add(time, Convert.ToDouble(sharedDictionary[subscription.Pattern]));
             }
            
 

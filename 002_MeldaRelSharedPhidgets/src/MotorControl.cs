@@ -298,8 +298,8 @@ namespace MeldaRel.SharedPhidgets
         /// </summary>
         protected override void subscription_Notified(object sender, MeldaRel.Networking.SubscriptionEventArgs e)
         {
-            // Invalid-state notifications are dropped before the path is examined.
-            if (e.Reason == SubscriptionNotification.InvalidState) return;
+            // Entries present when the subscription started are dropped before the path is examined.
+            if (e.Reason == SubscriptionNotification.Enter) return;
 
             Array pathArray = Util.GetPathElements(e.Path);
 

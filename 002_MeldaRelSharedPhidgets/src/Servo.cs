@@ -136,7 +136,7 @@ namespace MeldaRel.SharedPhidgets
 						} 
 						else
 						{
-							PositionChange(this,e); 
+							del(this,e); 
 						}
 					}
 					catch{}
@@ -170,7 +170,7 @@ namespace MeldaRel.SharedPhidgets
 
 		protected override void subscription_Notified(object sender, SubscriptionEventArgs e)
 		{
-			if(e.Reason == SubscriptionNotification.SubscriptionChanged)
+			if(e.Reason == SubscriptionNotification.Enter)
 				return;
 			
 			Array pathelements = Util.GetPathElements(e.Path);
@@ -182,7 +182,7 @@ namespace MeldaRel.SharedPhidgets
 			string classname = pathelements.GetValue(2).ToString();
 			string serialstr = pathelements.GetValue(3).ToString();
 			string variable = pathelements.GetValue(4).ToString();
-			if(e.Reason == SubscriptionNotification.SubscriptionLost)
+			if(e.Reason == SubscriptionNotification.Removed)
 			{
 				// A lost "attached" entry detaches this component whatever class the path names.
 				if(variable == "attached")
@@ -222,7 +222,7 @@ namespace MeldaRel.SharedPhidgets
 							// before listeners see it.
 							args.Position = (double)e.Value;
 						}
-						catch(System.InvalidOperationException)
+						catch(System.InvalidCastException)
 						{
 							return;
 						}
