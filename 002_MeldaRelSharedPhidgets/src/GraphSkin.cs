@@ -309,7 +309,9 @@ namespace MeldaRel.SharedPhidgets
         protected override void Dispose(bool disposing)
         {
             // The timer is stopped before the components are disposed so no Tick can reach a
-            // half-disposed control.
+            // half-disposed control, and a later Opened does not start it again.
+            sharedDictionary.Opened -= new EventHandler(sharedDictionary_Opened);
+            sharedDictionary.Closed -= new EventHandler(sharedDictionary_Closed);
             if (timer != null)
             {
                 timer.Enabled = false;
