@@ -298,7 +298,7 @@ namespace MeldaRel.SharedPhidgets
         /// </summary>
         protected override void subscription_Notified(object sender, MeldaRel.Networking.SubscriptionEventArgs e)
         {
-            // Entries present when the subscription started are dropped before the path is examined.
+            // Entries present when the subscription began are dropped before the path is examined.
             if (e.Reason == SubscriptionNotification.Enter) return;
 
             Array pathArray = Util.GetPathElements(e.Path);
