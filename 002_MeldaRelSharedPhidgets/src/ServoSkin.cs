@@ -265,7 +265,7 @@ namespace MeldaRel.SharedPhidgets
 
 		private void ShowPosition(int index, double position)
 		{
-			positionLabels[index].Text = "Motor " + index + ": " + position.ToString("0.0") + "°";
+			positionLabels[index].Text = "Motor " + index + ": " + position.ToString("0.0");
 		}
 
 		#endregion

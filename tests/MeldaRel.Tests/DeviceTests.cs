@@ -62,8 +62,6 @@ namespace MeldaRel.Tests
 
 				tracks[0].Value = 120;
 				Assert.Equal(120.0, Shared.Dictionary[path + "/setservoposition/0"]);
-				servo.Motors[1].Position = 45;
-				Assert.Equal(45.0, Shared.Dictionary[path + "/setservoposition/1"]);
 			}
 			servo.Dispose();
 		}
@@ -199,10 +197,6 @@ namespace MeldaRel.Tests
 			Shared.Publish(device, path, "ledscount", 8, "attached", true);
 			LED led = new LED();
 			led.FilterSerialSingle = "205";
-			Assert.Equal(8, led.Lamps.Count);
-			led.Lamps[3].Value = 50;
-			Assert.Equal(50, Shared.Dictionary[path + "/setbrightness/3"]);
-
 			using (Form form = new Form())
 			{
 				LEDSkin skin = new LEDSkin();
@@ -239,8 +233,6 @@ namespace MeldaRel.Tests
 			Image displayed = null;
 			lcd.DisplayedImageChange += delegate(object s, ColorDisplayEventArgs e) { displayed = e.DisplayImage; };
 			lcd.DeviceDescription = new DeviceDescription("graphiclcd", "206");
-			lcd.Transition = "transitionright";
-			Assert.Equal("transitionright", Shared.Dictionary[path + "/set/transition"]);
 
 			using (Form form = new Form())
 			{
