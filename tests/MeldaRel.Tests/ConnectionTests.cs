@@ -33,7 +33,7 @@ namespace MeldaRel.Tests
 			Assert.Equal(ConnectionStatus.Open, sd.Status);
 			Assert.Equal(Constants.DEFAULT_APPLICATION_ID + "2", ConnectionSingleton.Instance.ApplianceName);
 			Shared.WaitFor(() => (string)device[own] == Constants.DEFAULT_APPLICATION_ID + "2");
-			Assert.IsType<string>(device["/appliances/" + sd.Id + "/ip"]);
+			Shared.WaitFor(() => device["/appliances/" + sd.Id + "/ip"] is string);
 
 			manager.CloseConnection();
 			Shared.WaitFor(() => !device.Contains(own));
