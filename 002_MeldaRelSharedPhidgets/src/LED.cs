@@ -6,9 +6,9 @@ using MeldaRel.SharedPhidgets.Utilities;
 namespace MeldaRel.SharedPhidgets
 {
 	/// <summary>
-	/// Mirrors one LED board. The number of lamps is read from "ledscount" and each lamp's
-	/// brightness (int, 0 to 100) from "brightness/i"; a new brightness is requested under
-	/// "setbrightness/i".
+	/// Mirrors one LED board. The number of lamps is read from "ledscount"; a lamp's brightness
+	/// (int, 0 to 100) is requested under "setbrightness/i", which the board answers by
+	/// publishing "brightness/i".
 	/// </summary>
 	[DefaultEvent("Attach")]
 	public class LED : BaseComponent
