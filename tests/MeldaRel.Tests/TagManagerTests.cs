@@ -167,7 +167,7 @@ namespace MeldaRel.Tests
 			Assert.True(persistence.SaveFile(file, true, true, true, true));
 			foreach (DictionaryEntry entry in entries)
 				device.Remove((string)entry.Key);
-			Shared.WaitFor(() => !Shared.Dictionary.Contains("/regions/r1/size"));
+			Shared.WaitFor(() => !entries.Keys.Cast<string>().Any(Shared.Dictionary.Contains));
 
 			Assert.True(persistence.LoadFile(file));
 			foreach (DictionaryEntry entry in entries)
