@@ -298,7 +298,10 @@ namespace MapControlPage
 			else if (dashboard == "tiny")
 				text = zoom.ToString();
 			if (text != null)
-				g.DrawString(text, Font, Brushes.DimGray, 4, 4);
+			{
+				SizeF size = g.MeasureString(text, Font);
+				g.DrawString(text, Font, Brushes.DimGray, MapSize.Width - size.Width - 4, MapSize.Height - size.Height - 4);
+			}
 		}
 	}
 }

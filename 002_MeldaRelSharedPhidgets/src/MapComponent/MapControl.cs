@@ -363,7 +363,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 				mapPage.Dock = DockStyle.Fill;
 				mapPage.ObjectForScripting = this;
 				Controls.Add(mapPage);
-				mapPage.BringToFront();
+				Controls.SetChildIndex(mapPage, Controls.GetChildIndex(virtualEarthMapBrowser));
 			}
 							
 
