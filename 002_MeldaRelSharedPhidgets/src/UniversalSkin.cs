@@ -331,8 +331,8 @@ namespace MeldaRel.SharedPhidgets
 					return;
 				}
 
-				// Only the types listed below build a skin; for any other type nothing on screen
-				// changes here.
+				// The types listed below build their skin here; any other goes to
+				// SetDeviceViaAssembly.
 				displayedDev = dev;
 				// switch over the phidget type
 								
@@ -656,6 +656,12 @@ namespace MeldaRel.SharedPhidgets
 					// Set our display to show the phidget and NOT the "N/A" label
 					SetNAMessage(false);
 				}
+				else
+				{
+					// any other type is built by the object factory, or shown as N/A
+					displayedDev = null;
+					SetDeviceViaAssembly(dev);
+				}
 			} else
 			{
 				SetNAMessage(true);
@@ -665,10 +671,9 @@ namespace MeldaRel.SharedPhidgets
 		public void ClearAllControls()
 		{
 			// clear from display			
-			for(int i = 0; i < panelPhidgetSkin.Controls.Count; i++)
+			// Disposing a child removes it from the panel, so index 0 moves to the next child.
+			while(panelPhidgetSkin.Controls.Count > 0)
 			{
-                // Each pass disposes the first child; the Clear call that follows empties the
-                // collection either way.
                 if (panelPhidgetSkin.Controls[0] != null) panelPhidgetSkin.Controls[0].Dispose();
 			}
 			panelPhidgetSkin.Controls.Clear();

@@ -185,13 +185,17 @@ namespace MeldaRel.SharedPhidgets
 		public void SetDevice(DeviceDescription dev, VisualizationType vistype)
 		{
 			// The factory returns null when it has no skin for this device and visualization,
-			// which shows the not-available panel.
+			// which shows the not-available panel. The previous view and its component go first.
+			ClearAllControls();
 			UserControl skin = this.objectFactory.GetInterfaceSkin(dev, vistype);
 			
 			if (skin != null)
 			{
 				skin.Dock = DockStyle.Fill;
 				panel.Controls.Add(skin);
+				// a skin's component is released with the view, by ClearAllControls
+				if (skin is IComponentSkin)
+					this.baseComponent = ((IComponentSkin)skin).BaseComponent;
 			
 				// display the skin
 				SetNAMessage(false);

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using MeldaRel.SharedPhidgets.Utilities;
-using MeldaRel.SharedPhidgets.Display;
 
 namespace MeldaRel.SharedPhidgets {
 	/// <summary>
@@ -75,7 +74,7 @@ namespace MeldaRel.SharedPhidgets {
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.checkBoxStayOnTop = new System.Windows.Forms.CheckBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.universalSkinSmall = new MeldaRel.SharedPhidgets.Display.UniversalSkinSmall();
+            this.universalSkinSmall = new MeldaRel.SharedPhidgets.UniversalSkinSmall();
             ((System.ComponentModel.ISupportInitialize)(this.trackBarTransparency)).BeginInit();
             this.SuspendLayout();
             // 

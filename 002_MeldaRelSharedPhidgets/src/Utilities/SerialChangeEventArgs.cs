@@ -44,4 +44,6 @@ namespace MeldaRel.SharedPhidgets.Utilities
             Guid = guid;
         }
     }
+
+    public delegate void SerialChangeEventHandler(object sender, SerialChangeEventArgs e);
 }

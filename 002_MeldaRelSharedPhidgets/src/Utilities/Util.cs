@@ -61,5 +61,81 @@ namespace MeldaRel.SharedPhidgets.Utilities
 				elements.Add(p);
 			return elements.ToArray();
 		}		
+
+		/// <summary>
+		/// The device type of a path, element 2: "/sharedphidgets/servo/12/attached" gives "servo";
+		/// "" past the end.
+		/// </summary>
+		public static string GetTypeFromPath(string path)
+		{
+			Array elements = GetPathElements(path);
+			return elements.Length > 2 ? elements.GetValue(2).ToString() : "";
+		}
+
+		/// <summary>
+		/// The serial of a path, element 3: "/sharedphidgets/servo/12/attached" gives "12"; "" past
+		/// the end.
+		/// </summary>
+		public static string GetSerialFromPath(string path)
+		{
+			Array elements = GetPathElements(path);
+			return elements.Length > 3 ? elements.GetValue(3).ToString() : "";
+		}
+
+		/// <summary>
+		/// The name a device type is shown under, such as "Phidget Servo" for "servo"; an unknown
+		/// type is shown as it is.
+		/// </summary>
+		public static string GetComponentFullName(string type)
+		{
+			if (type == Constants.PHIDGET_IF) return "Phidget InterfaceKit";
+			if (type == Constants.PHIDGET_CIRCULARTOUCH) return "Phidget CircularTouch";
+			if (type == Constants.PHIDGET_RFID) return "Phidget RFID";
+			if (type == Constants.PHIDGET_SERVO) return "Phidget Servo";
+			if (type == Constants.PHIDGET_TEXTLCD) return "Phidget TextLCD";
+			if (type == Constants.PHIDGET_ENCODER) return "Phidget Encoder";
+			if (type == Constants.PHIDGET_WEIGHTSENSOR) return "Phidget WeightSensor";
+			if (type == Constants.PHIDGET_ACCELEROMETER) return "Phidget Accelerometer";
+			if (type == Constants.PHIDGET_LED) return "Phidget LED";
+			if (type == Constants.PHIDGET_MOTORCONTROL) return "Phidget MotorControl";
+			if (type == Constants.DEVICE_GRAPHICLCD) return "Color Display";
+			if (type == Constants.DEVICE_GPS) return "GPS";
+			if (type == Constants.DEVICE_GSM_GATEWAY) return "GSM Gateway";
+			return type;
+		}
+
+		public static string GetComponentFullNameByPath(string path)
+		{
+			return GetComponentFullName(GetTypeFromPath(path));
+		}
+
+		/// <summary>
+		/// The picture of a device type, the resource "image-type"; null for a type without one.
+		/// </summary>
+		public static System.Drawing.Image GetComponentImage(string type)
+		{
+			string name = type;
+			if (type == Constants.PHIDGET_MOTORCONTROL) name = "motorcontroller";
+			else if (type == Constants.DEVICE_GSM_GATEWAY) name = "gsm";
+			else if (type == Constants.DEVICE_GRAPHICLCD) name = "colordisplay";
+			else if (type == Constants.PHIDGET_CIRCULARTOUCH) name = "circ-touch";
+			return MeldaRel.SharedPhidgets.Properties.Resources.ResourceManager.GetObject("image-" + name) as System.Drawing.Image;
+		}
+
+		/// <summary>
+		/// The component class of a device type, whose lower-cased name is the type; a circular
+		/// touch is an InterfaceKit board. Null for a type without a component.
+		/// </summary>
+		public static System.Type GetClassTypeOf(string type)
+		{
+			if (type == Constants.PHIDGET_CIRCULARTOUCH)
+				return typeof(InterfaceKit);
+			foreach (System.Type classType in typeof(BaseComponent).Assembly.GetTypes())
+			{
+				if (classType.IsSubclassOf(typeof(BaseComponent)) && classType.Name.ToLower() == type)
+					return classType;
+			}
+			return null;
+		}
 	}
 }
