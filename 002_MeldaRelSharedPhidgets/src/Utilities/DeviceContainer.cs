@@ -90,22 +90,20 @@ namespace MeldaRel.SharedPhidgets.Utilities
         /// <param name="e"></param>
         private void subscription_Notified(Object sender, SubscriptionEventArgs e)
         {
-            // if reason is disconnection, ignore.
+            // if the entry was there before (RefreshLabels has read it), ignore.
             // if the path is empty, ignore
-            if (e.Reason == SubscriptionNotification.Disconnected || e.Path == "")
+            if (e.Reason == SubscriptionNotification.Enter || e.Path == "")
                 return;
 
-            // A removed entry or a null value both count as detached. A value of true counts as
-            // attached, and any other value leaves the status as it was.
+            // A removed entry or a null value both count as detached; otherwise the value tells.
             if (e.Reason == SubscriptionNotification.Removed)
                 // detached
                 this.SetAttached(false);
             else if (e.Value == null)
                 // detached
                 this.SetAttached(false);
-            else if ((bool)e.Value)
-                // attached
-                this.SetAttached(true);
+            else
+                this.SetAttached((bool)e.Value);
         }
 
         /// <summary>
