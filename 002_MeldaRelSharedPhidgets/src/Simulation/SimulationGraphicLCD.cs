@@ -58,6 +58,9 @@ namespace MeldaRel.SharedPhidgets.Simulation
             {
                 components.Dispose();
             }
+            // A closed simulation no longer follows the dictionary, so a reopen cannot attach it.
+            sharedDictionary.Opened -= new EventHandler(sharedDictionary_Opened);
+            sharedDictionary.Closed -= new EventHandler(sharedDictionary_Closed);
             base.Dispose(disposing);
         }
 
@@ -435,10 +438,11 @@ namespace MeldaRel.SharedPhidgets.Simulation
             {
                 if (baseComponent.Attached)
                 {
-                    // Removals, clears, empty paths and null values carry nothing to render, and
-                    // returning early keeps the casts below from failing on a null value.
-                    if (e.Reason == SubscriptionNotification.Remove ||
-                        e.Reason == SubscriptionNotification.Cleared || e.Path == "" || e.Value == null)
+                    // Removals, entries already there on attach, empty paths and null values carry
+                    // nothing to render, and returning early keeps the casts below from failing on
+                    // a null value.
+                    if (e.Reason == SubscriptionNotification.Removed ||
+                        e.Reason == SubscriptionNotification.Enter || e.Path == "" || e.Value == null)
                         return;
 
                     char[] separators = {'/'};
@@ -648,9 +652,11 @@ namespace MeldaRel.SharedPhidgets.Simulation
             Bitmap bmPhoto = new Bitmap(Width, Height,
                 PixelFormat.Format24bppRgb);
             // Copying the source DPI keeps DrawImage from rescaling by resolution; the destination
-            // rectangle in pixels alone sets the drawn size.
-            bmPhoto.SetResolution(imgPhoto.HorizontalResolution,
-                imgPhoto.VerticalResolution);
+            // rectangle in pixels alone sets the drawn size. Under Mono a new bitmap has a DPI of
+            // 0, which SetResolution refuses, so such a source keeps the default.
+            if (imgPhoto.HorizontalResolution > 0 && imgPhoto.VerticalResolution > 0)
+                bmPhoto.SetResolution(imgPhoto.HorizontalResolution,
+                    imgPhoto.VerticalResolution);
 
             Graphics grPhoto = Graphics.FromImage(bmPhoto);
             // Clearing to black fills the bars left by letterboxing so they match the black

@@ -67,7 +67,7 @@ namespace MeldaRel.SharedPhidgets.Simulation
 
             // The Opened event may have already fired before this control subscribed, so the
             // current status is checked once here.
-            if (sharedDictionary.Status == ConnectionStatus.Opened)
+            if (sharedDictionary.Status == ConnectionStatus.Open)
                 EnableControls(true);  
         }
 
@@ -329,8 +329,7 @@ namespace MeldaRel.SharedPhidgets.Simulation
 
             // The layout is chosen by the prefix of the combo text, so typed text that matches no
             // known prefix falls back to 8/8/8. The prefix numbers are inputs/outputs/sensors in
-            // InitControls order. The "16/16/0" entry builds no sensors, even though its
-            // description text says 16.
+            // InitControls order.
             if (this.comboBoxType.Text.StartsWith("8/8/8"))
             {
                 InitControls(8, 8, 8);
@@ -644,6 +643,9 @@ namespace MeldaRel.SharedPhidgets.Simulation
             {
                 components.Dispose();
             }
+            // A closed simulation no longer follows the dictionary, so a reopen cannot attach it.
+            sharedDictionary.Opened -= new EventHandler(sharedDictionary_Opened);
+            sharedDictionary.Closed -= new EventHandler(sharedDictionary_Closed);
             base.Dispose(disposing);
         }
 
@@ -722,7 +724,7 @@ namespace MeldaRel.SharedPhidgets.Simulation
             this.comboBoxType.FormattingEnabled = true;
             this.comboBoxType.Items.AddRange(new object[] {
             "8/8/8  (8 Inputs, 8 Outputs, 8 Sensors)",
-            "16/16/0  (16 Inputs, 16 Outputs, 16 Sensors)",
+            "16/16/0  (16 Inputs, 16 Outputs)",
             "0/4/0  (4 Outputs)",
             "0/0/8  (8 Sensors)"});
             this.comboBoxType.Location = new System.Drawing.Point(225, 20);

@@ -45,6 +45,17 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			return index < 0 ? "" : s.Substring(index + 1);
 		}
 
+		private static Random random = new Random();
+
+		/// <summary>
+		/// A random number from min up to, not including, max.
+		/// </summary>
+		public static int GetRandomInt(int min, int max)
+		{
+			lock (random)
+				return random.Next(min, max);
+		}
+
 		public static Array GetPathElements(string absolutePathWithPrefix, string prefix)
 		{
 			ArrayList elements = new ArrayList();
