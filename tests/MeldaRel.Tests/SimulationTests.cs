@@ -97,6 +97,127 @@ namespace MeldaRel.Tests
 		}
 
 		[Fact]
+		public void GraphicLCDSimulationShowsWhatItIsSent()
+		{
+			Shared.Open();
+			string path = "/sharedphidgets/graphiclcd/205";
+			GraphicLCD lcd = new GraphicLCD();
+			List<Image> shown = new List<Image>();
+			lcd.DisplayedImageChange += delegate(object s, ColorDisplayEventArgs e) { lock (shown) shown.Add(e.DisplayImage); };
+			lcd.FilterSerialSingle = "205";
+			using (Form form = new Form())
+			{
+				SimulationGraphicLCD sim = new SimulationGraphicLCD();
+				form.Controls.Add(sim);
+				form.Show();
+				sim.Serial = "205";
+				sim.SetAttached();
+				Shared.WaitFor(() => lcd.Attached);
+
+				// A text is rendered white on black and published as the image.
+				lcd.Text = "Hello";
+				Shared.WaitFor(() => "Hello".Equals(Shared.Dictionary[path + "/text"]));
+				Shared.WaitFor(() => { lock (shown) return shown.Exists(i => Middle(i).Exists(c => c.R > 128)); });
+				Shared.WaitFor(() => Middle(Shared.Field<Image>(sim.DisplayWindow, "paintImage")).Exists(c => c.R > 128));
+
+				// An image slides in with the transition.
+				lcd.Transition = "transitionright";
+				Shared.WaitFor(() => "transitionright".Equals(Shared.Dictionary[path + "/transition"]));
+				Bitmap red = new Bitmap(64, 48);
+				using (Graphics g = Graphics.FromImage(red))
+					g.Clear(Color.Red);
+				lcd.Image = red;
+				Shared.WaitFor(() => { lock (shown) return Middle(shown[shown.Count - 1]).TrueForAll(c => c.R > 200 && c.G < 50); });
+				Assert.True(Middle(Shared.Field<PictureBox>(sim, "pictureBoxImage").Image).TrueForAll(c => c.R > 200 && c.G < 50));
+				Shared.WaitFor(() => Middle(Shared.Field<Image>(sim.DisplayWindow, "paintImage")).TrueForAll(c => c.R > 200 && c.G < 50));
+				Shared.WaitFor(() => Shared.Field<System.Threading.Thread>(sim.DisplayWindow, "transitionThread") == null);
+				sim.SetDetached();
+				sim.DisplayWindow.Dispose();
+			}
+			lcd.Dispose();
+		}
+
+		/// <summary>
+		/// The pixels of the middle half of an image's middle row (scaling blurs the edges).
+		/// </summary>
+		static List<Color> Middle(Image image)
+		{
+			List<Color> row = new List<Color>();
+			Bitmap bitmap = new Bitmap(image);
+			for (int x = bitmap.Width / 4; x < bitmap.Width * 3 / 4; x++)
+				row.Add(bitmap.GetPixel(x, bitmap.Height / 2));
+			return row;
+		}
+
+		[Fact]
+		public void AccelerometerSimulationMovesTheAxes()
+		{
+			Shared.Open();
+			Accelerometer accelerometer = new Accelerometer();
+			List<string> changes = new List<string>();
+			accelerometer.AccelerationChangeAsynchronous += delegate(object s, AccelerationChangeEventArgs e) { lock (changes) changes.Add(e.Index + "=" + (int)Math.Round(e.Acceleration * 1000)); };
+			accelerometer.FilterSerialSingle = "206";
+			using (Form form = new Form())
+			{
+				SimulationAccelerometer sim = new SimulationAccelerometer();
+				form.Controls.Add(sim);
+				form.Show();
+				sim.Serial = "206";
+				Shared.Field<ComboBox>(sim, "comboBoxType").Text = "2 Axes";
+				sim.SetAttached();
+				Shared.WaitFor(() => accelerometer.Attached);
+				Assert.Equal(2, accelerometer.Axes.Count);
+
+				Shared.Field<AdvancedTrackBar>(sim, "trackBarY").Value = -500;
+				Shared.WaitFor(() => { lock (changes) return changes.Contains("1=-500"); });
+
+				// A move smaller than the axis's sensitivity is not reported.
+				accelerometer.Axes[0].Sensitivity = 0.3;
+				AdvancedTrackBar x = Shared.Field<AdvancedTrackBar>(sim, "trackBarX");
+				x.Value = 200;
+				x.Value = 400;
+				Shared.WaitFor(() => { lock (changes) return changes.Contains("0=400"); });
+				Assert.DoesNotContain("0=200", changes);
+				sim.SetDetached();
+			}
+			accelerometer.Dispose();
+		}
+
+		[Fact]
+		public void GSMSimulationSendsAndReceives()
+		{
+			Shared.Open();
+			GSMGateway gateway = new GSMGateway();
+			List<string> messages = new List<string>();
+			gateway.SentSms += delegate(object s, SmsEventArgs e) { lock (messages) messages.Add("sent " + e.Number + " " + e.Message); };
+			gateway.ReceivedSms += delegate(object s, SmsEventArgs e) { lock (messages) messages.Add("received " + e.Number + " " + e.Message); };
+			gateway.FilterSerialSingle = "207";
+			using (Form form = new Form())
+			{
+				SimulationGSM sim = new SimulationGSM();
+				form.Controls.Add(sim);
+				form.Show();
+				sim.Serial = "207";
+				sim.SetAttached();
+				Shared.WaitFor(() => gateway.Attached);
+				Assert.Equal("80%", gateway.SignalStrength);
+
+				// The first message to a number and a repeated one both go out.
+				gateway.SendMessage("0612345678", "Lamp on");
+				gateway.SendMessage("0612345678", "Lamp on");
+				Shared.WaitFor(() => { lock (messages) return messages.FindAll(m => m == "sent 0612345678 Lamp on").Count == 2; });
+				Assert.Contains("to 0612345678: Lamp on", Shared.Field<TextBox>(sim, "textBoxMessages").Text);
+
+				Shared.Field<TextBox>(sim, "textBoxNumber").Text = "0699";
+				Shared.Field<TextBox>(sim, "textBoxMessage").Text = "Hi";
+				Shared.Field<Button>(sim, "buttonReceive").PerformClick();
+				Shared.WaitFor(() => { lock (messages) return messages.Contains("received 0699 Hi"); });
+				sim.SetDetached();
+			}
+			gateway.Dispose();
+		}
+
+		[Fact]
 		public void SimulationWindowHostsEachTypesSimulation()
 		{
 			Shared.Open();
