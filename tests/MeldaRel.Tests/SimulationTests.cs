@@ -1,10 +1,15 @@
+extern alias tagmanager;
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using MeldaRel.SharedPhidgets;
 using MeldaRel.SharedPhidgets.Simulation;
 using MeldaRel.SharedPhidgets.Utilities;
+using tagmanager::TagManager;
 using Xunit;
 
 namespace MeldaRel.Tests
@@ -249,6 +254,42 @@ namespace MeldaRel.Tests
 				ConnectionSingleton.Instance.OpenSharedDictionary();
 				Shared.WaitFor(() => true.Equals(Shared.Dictionary["/sharedphidgets/rfid/204/attached"]));
 				Assert.Equal(false, Shared.Dictionary["/sharedphidgets/rfid/204/antenna"]);
+			}
+		}
+
+		[Fact]
+		public void TagManagerSeesTheExampleAttach()
+		{
+			Shared.Open();
+			using (TagManagerForm form = new TagManagerForm())
+			{
+				form.Show();
+				RFID rfid = Shared.Field<RFID>(form, "rfid");
+				// The example runs as a program of its own, on the same display and server.
+				string example = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SimulationExample.exe");
+				bool mono = Type.GetType("Mono.Runtime") != null;
+				ProcessStartInfo start = new ProcessStartInfo(mono ? "mono" : example, (mono ? "\"" + example + "\" " : "") + "rfid 301 " + Shared.Url);
+				start.UseShellExecute = false;
+				using (Process process = Process.Start(start))
+				{
+					try
+					{
+						DateTime deadline = DateTime.Now.AddSeconds(30);
+						while (!rfid.Attached && !process.HasExited && DateTime.Now < deadline)
+						{
+							Application.DoEvents();
+							Thread.Sleep(20);
+						}
+						Assert.True(rfid.Attached);
+						Assert.Equal("301", rfid.DeviceDescription.SerialNumber);
+						Assert.Equal(true, Shared.Dictionary["/sharedphidgets/rfid/301/metadata/simulation"]);
+					}
+					finally
+					{
+						if (!process.HasExited)
+							process.Kill();
+					}
+				}
 			}
 		}
 	}
