@@ -67,7 +67,7 @@ namespace MeldaRel.Tests
 
 			device["/sharedphidgets/servo/222/attached"] = true;
 			Shared.WaitFor(() => manager.Devices.Get("servo", "222") != null);
-			Assert.Contains("/sharedphidgets/servo/222", attached);
+			Shared.WaitFor(() => { lock (attached) return attached.Contains("/sharedphidgets/servo/222"); });
 			device["/sharedphidgets/servo/222/attached"] = false;
 			Shared.WaitFor(() => detached.Contains("/sharedphidgets/servo/222"));
 			device.Remove("/sharedphidgets/rfid/111/attached");

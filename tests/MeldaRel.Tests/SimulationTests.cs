@@ -50,11 +50,11 @@ namespace MeldaRel.Tests
 				Shared.WaitFor(() => kit.Attached && kit.Sensors.Count == 8);
 				Shared.Field<CheckBox[]>(sim, "checkboxInput")[3].Checked = true;
 				Shared.Field<AdvancedTrackBar[]>(sim, "trackbarSensor")[2].Value = 700;
-				Shared.WaitFor(() => events.Contains("input3True") && events.Contains("sensor2=700"));
+				Shared.WaitFor(() => { lock (events) return events.Contains("input3True") && events.Contains("sensor2=700"); });
 
 				kit.Outputs[5].State = true;
 				Label output = Shared.Field<Label[]>(sim, "labelOutput")[5];
-				Shared.WaitFor(() => output.BackColor == Color.Yellow && events.Contains("output5True"));
+				Shared.WaitFor(() => { lock (events) return output.BackColor == Color.Yellow && events.Contains("output5True"); });
 				Assert.Equal(true, Shared.Dictionary[path + "/output/5"]);
 				sim.SetDetached();
 				Shared.WaitFor(() => !kit.Attached);
