@@ -271,5 +271,67 @@ namespace MeldaRel.Tests
 			window.Close();
 			Assert.True(disposed);
 		}
+
+		[Fact]
+		public void DeviceContainerShowsTheDeviceAndOpensItsViews()
+		{
+			Shared.Open();
+			SharedDictionary device = Shared.Device();
+			string path = "/sharedphidgets/interfacekit/361";
+			Shared.Publish(device, path, "inputscount", 2, "outputscount", 2, "sensorscount", 2, "sensor/0", 300, "metadata/location", "Lab", "attached", true);
+			using (Form form = new Form())
+			{
+				DeviceContainer card = new DeviceContainer();
+				card.ShowChangeSerialBox = true;
+				form.Controls.Add(card);
+				form.Show();
+				card.SetDevice(path);
+				Assert.Equal("Phidget InterfaceKit", Shared.Field<Label>(card, "labelType").Text);
+				Assert.Equal("361", Shared.Field<Label>(card, "labelSerial").Text);
+				Assert.NotNull(Shared.Field<PictureBox>(card, "pictureBoxImage").Image);
+				Label attached = Shared.Field<Label>(card, "labelAttached");
+				Assert.Equal("Attached", attached.Text);
+				device[path + "/attached"] = false;
+				Shared.WaitFor(() => attached.Text == "Detached");
+				device[path + "/attached"] = true;
+				Shared.WaitFor(() => attached.Text == "Attached");
+				device.Remove(path + "/attached");
+				Shared.WaitFor(() => attached.Text == "Detached");
+
+				// Each menu entry opens its view of the device in a window of its own.
+				string[] items = { "interfaceSkinToolStripMenuItem", "graphPlotifAvailableToolStripMenuItem", "sharedDictionaryModelToolStripMenuItem", "metadataToolStripMenuItem" };
+				Type[] views = { typeof(InterfaceKitSkin), typeof(GraphSkin), typeof(DictionaryView), typeof(DictionaryView) };
+				for (int i = 0; i < items.Length; i++)
+				{
+					Shared.Field<ToolStripMenuItem>(card, items[i]).PerformClick();
+					UniversalSkinWindow window = Application.OpenForms.OfType<UniversalSkinWindow>().Single();
+					Assert.True(window.Visible);
+					Assert.Equal("Phidget InterfaceKit (361)", window.Text);
+					Assert.IsType(views[i], Shown(Shared.Field<UniversalSkinSmall>(window, "universalSkinSmall"), "panel"));
+					window.Close();
+				}
+				Shared.Field<ToolStripMenuItem>(card, "simulationToolStripMenuItem").PerformClick();
+				Form simulation = Application.OpenForms.OfType<MeldaRel.SharedPhidgets.Simulation.SimulationWindow>().Single();
+				Assert.IsType<MeldaRel.SharedPhidgets.Simulation.SimulationInterfaceKit>(simulation.Controls[0]);
+				simulation.Close();
+
+				// A serial typed into the menu is announced and rebinds the card's component.
+				InterfaceKit kit = new InterfaceKit();
+				kit.DeviceDescription = new DeviceDescription("interfacekit", "361");
+				card.BaseComponent = kit;
+				SerialChangeEventArgs change = null;
+				card.SerialChange += delegate(object s, SerialChangeEventArgs e) { change = e; };
+				Shared.Publish(device, "/sharedphidgets/interfacekit/362", "attached", true);
+				ToolStripTextBox serial = Shared.Field<ToolStripTextBox>(card, "toolStripTextBoxSerial");
+				serial.Text = "362";
+				typeof(ToolStripControlHost).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(serial, new object[] { new KeyEventArgs(Keys.Return) });
+				Assert.Equal(new[] { "interfacekit", "362", "361" }, new[] { change.Type, change.Serial, change.PreviousSerial });
+				Assert.Equal("362", kit.DeviceDescription.SerialNumber);
+				Assert.True(kit.Attached);
+				Assert.Equal("362", Shared.Field<Label>(card, "labelSerial").Text);
+				Assert.Equal("Attached", attached.Text);
+				kit.Dispose();
+			}
+		}
 	}
 }
