@@ -1,6 +1,7 @@
 // Stand-in for the shared dictionary server: one TCP server on this machine that holds the
-// path -> value entries and sends every change, in one order, to every connected client. A
-// client's own entries under /appliances/<its id>/ go when its last connection ends.
+// path -> value entries and sends every change, in one order, to every connected client. When a
+// client's last connection ends, its entries under /appliances/<its id>/ go, and so do the
+// devices' "attached" entries that it wrote last: its appliance and devices leave with it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +17,7 @@ namespace MeldaRel.Networking
 
 		private TcpListener listener;
 		private Dictionary<string, object> entries = new Dictionary<string, object>();
+		private Dictionary<string, Guid> writers = new Dictionary<string, Guid>();
 		private Dictionary<Stream, Guid> clients = new Dictionary<Stream, Guid>();
 
 		public SharedDictionaryServer(IPAddress address, int port)
@@ -119,7 +121,7 @@ namespace MeldaRel.Networking
 					string own = "/appliances/" + id.ToString() + "/";
 					if (id != Guid.Empty && !clients.ContainsValue(id))
 						foreach (string path in new List<string>(entries.Keys))
-							if (path.StartsWith(own, StringComparison.Ordinal))
+							if (path.StartsWith(own, StringComparison.Ordinal) || (path.EndsWith("/attached", StringComparison.Ordinal) && writers[path] == id))
 								Remove(path, id);
 				}
 				client.Close();
@@ -130,12 +132,14 @@ namespace MeldaRel.Networking
 		{
 			SubscriptionNotification reason = entries.ContainsKey(path) ? SubscriptionNotification.ValueChange : SubscriptionNotification.Added;
 			entries[path] = value;
+			writers[path] = sender;
 			Broadcast(new object[] { "change", (int)reason, path, value, sender });
 		}
 
 		private void Remove(string path, Guid sender)
 		{
 			entries.Remove(path);
+			writers.Remove(path);
 			Broadcast(new object[] { "change", (int)SubscriptionNotification.Removed, path, null, sender });
 		}
 
