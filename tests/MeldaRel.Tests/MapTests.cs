@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using MapControlPage;
 using MeldaRel.Networking;
+using MeldaRel.SharedPhidgets;
 using MeldaRel.SharedPhidgets.MapComponent;
 using MeldaRel.SharedPhidgets.Utilities;
 using Xunit;
@@ -186,6 +187,8 @@ namespace MeldaRel.Tests
 				Assert.Equal(2, views.Count);
 				FloatingControl view = (FloatingControl)views[1];
 				Assert.Contains(view, map.Controls.Cast<Control>());
+				Control skin = Shared.Field<Panel>(Shared.Field<UniversalSkinSmall>(view, "universalSkinSmall"), "panel").Controls[0];
+				Assert.Equal("101", ((IComponentSkin)Assert.IsType<InterfaceKitSkin>(skin)).BaseComponent.DeviceDescription.SerialNumber);
 
 				// The view follows the device when the map moves.
 				Click(Shared.Field<Button>(map, "panRightButton"));
