@@ -63,4 +63,4 @@ CREATE OR REPLACE VIEW dailysummaryview AS
 
 -- The days with readings.
 CREATE OR REPLACE VIEW kwhdaysummaryview AS
-	SELECT applianceid, date, totalkwh FROM dailysummaryview;
+	SELECT applianceid, date FROM dailysummaryview;

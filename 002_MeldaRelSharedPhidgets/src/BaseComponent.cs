@@ -81,8 +81,7 @@ namespace MeldaRel.SharedPhidgets
 					OnDetach(EventArgs.Empty);
 				deviceDescription = value;
 				subscription.Pattern = value == null ? "" : value.Path + "/*";
-				if (null != SerialChanged)
-					SerialChanged(this, EventArgs.Empty);
+				Raise(SerialChanged, EventArgs.Empty);
 				if (value != null && value.Attached)
 					OnAttach(EventArgs.Empty);
 			}
@@ -271,7 +270,7 @@ namespace MeldaRel.SharedPhidgets
 			{
 				if (entry.Value is bool && (bool)entry.Value)
 				{
-					DeviceDescription = new DeviceDescription(ComponentType, Util.GetPathElements(entry.Path).GetValue(3).ToString());
+					DeviceDescription = new DeviceDescription(ComponentType, Util.GetSerialFromPath(entry.Path));
 					return;
 				}
 			}
@@ -299,7 +298,7 @@ namespace MeldaRel.SharedPhidgets
 			// Changes queued before the component was bound may belong to other devices.
 			if (deviceDescription != null && e.Path.StartsWith(deviceDescription.Path + "/"))
 				subscription_Notified(sender, e);
-			else if (autoAttach && e.Reason != SubscriptionNotification.Removed && e.Path.EndsWith("/attached"))
+			else if (deviceDescription == null && autoAttach && e.Reason != SubscriptionNotification.Removed && e.Path.EndsWith("/attached"))
 				FindDevice();
 		}
 

@@ -39,6 +39,7 @@ namespace MeldaRel.SharedPhidgets
                 {
                     components.Dispose();
                 }
+                dialog.Dispose();
             }
             base.Dispose(disposing);
         }

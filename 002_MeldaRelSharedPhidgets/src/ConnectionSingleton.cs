@@ -91,13 +91,15 @@ namespace MeldaRel.SharedPhidgets
 			if (invisibleAppliance)
 				return;
 			string prefix = String.IsNullOrEmpty(applianceNamePrefix) ? Constants.DEFAULT_APPLICATION_ID : applianceNamePrefix;
+			string path = Constants.SHAREDDICTIONARY_ROOT_APPLIANCES + sharedDictionary.Id.ToString() + "/";
+			// This appliance's own name from an earlier connection does not count as taken.
 			ArrayList taken = new ArrayList();
 			foreach (SharedDictionary.Entry entry in (IEnumerable)sharedDictionary[Constants.SHAREDDICTIONARY_ROOT_APPLIANCES + "*/appliancename"])
-				taken.Add(entry.Value);
+				if (!entry.Path.StartsWith(path))
+					taken.Add(entry.Value);
 			applianceName = prefix;
 			for (int i = 2; taken.Contains(applianceName); i++)
 				applianceName = prefix + i;
-			string path = Constants.SHAREDDICTIONARY_ROOT_APPLIANCES + sharedDictionary.Id.ToString() + "/";
 			sharedDictionary[path + "appliancename"] = applianceName;
 			sharedDictionary[path + "ip"] = GetAddress();
 		}

@@ -202,7 +202,6 @@ namespace MeldaRel.SharedPhidgets
                     this.OnDetach(this, new DeviceManagerEventArgs(d));
                 }
             } else if (serial == "error") {
-                this.OnError(this, new ErrorEventArgs(new DeviceDescription(clas, type), e.Value.ToString()));
             }
         }
 

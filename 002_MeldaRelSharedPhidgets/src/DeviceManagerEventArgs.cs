@@ -24,27 +24,9 @@ namespace MeldaRel.SharedPhidgets
 	}
 
 	/// <summary>
-	/// The error that a device reported under its "error" entry.
+	/// The error a DeviceManager reports.
 	/// </summary>
 	public class ErrorEventArgs : EventArgs
 	{
-		private DeviceDescription device;
-		private string description;
-
-		public ErrorEventArgs(DeviceDescription device, string description)
-		{
-			this.device = device;
-			this.description = description;
-		}
-
-		public DeviceDescription Device
-		{
-			get { return device; }
-		}
-
-		public string Description
-		{
-			get { return description; }
-		}
 	}
 }

@@ -588,7 +588,7 @@ namespace MeldaRel.SharedPhidgets
             {
                 foreach (AdvancedTrackBar control in sensorTrackBars)
                 {
-                    control.FeedbackValue = 0;
+                    control.Value = 0;
                     control.Enabled = false;
                 }
             }

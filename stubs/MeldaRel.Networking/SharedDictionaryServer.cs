@@ -163,12 +163,13 @@ namespace MeldaRel.Networking
 		}
 
 		/// <summary>
-		/// Starts the server on the port given as the first argument, or on the default port.
+		/// Starts the server for the programs of this machine on the port given as the first
+		/// argument, or on the default port.
 		/// </summary>
 		public static void Main(string[] args)
 		{
 			int port = args.Length > 0 ? int.Parse(args[0]) : DefaultPort;
-			SharedDictionaryServer server = new SharedDictionaryServer(IPAddress.Any, port);
+			SharedDictionaryServer server = new SharedDictionaryServer(IPAddress.Loopback, port);
 			server.Start();
 			Console.WriteLine("Shared dictionary server listening on port " + server.Port);
 			Thread.Sleep(Timeout.Infinite);

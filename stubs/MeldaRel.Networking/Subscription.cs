@@ -72,7 +72,8 @@ namespace MeldaRel.Networking
 		internal void Raise(SubscriptionEventArgs e)
 		{
 			SubscriptionEventHandler handler = Notified;
-			if (registeredAt != null && handler != null)
+			// Changes queued under an earlier pattern are not this subscription's any more.
+			if (registeredAt != null && handler != null && Wire.Matches(registeredPattern, e.Path))
 				handler(this, e);
 		}
 

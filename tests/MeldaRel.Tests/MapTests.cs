@@ -158,7 +158,7 @@ namespace MeldaRel.Tests
 				Assert.Empty((ICollection)Shared.Dictionary["/regions/*"]);
 			}
 		}
-	
+
 		[Fact]
 		public void HoveringShowsTheLabelAndClickingOpensTheCardAndItsViews()
 		{
@@ -202,6 +202,8 @@ namespace MeldaRel.Tests
 		public void PanZoomAndPresetsMoveTheMapWhichIsRemembered()
 		{
 			Shared.Open();
+			// A position remembered from an earlier run would hide a missing save.
+			MapPosition.World().Save();
 			using (Form form = new Form())
 			{
 				MapControl map = Show(form);
@@ -249,5 +251,5 @@ namespace MeldaRel.Tests
 				Shared.WaitFor(() => disc().ToArgb() == Color.FromArgb(125, 125, 125).ToArgb());
 			}
 		}
-}
+	}
 }

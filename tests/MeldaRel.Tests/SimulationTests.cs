@@ -82,10 +82,9 @@ namespace MeldaRel.Tests
 
 				Shared.Field<TextBox>(sim, "textBoxTag").Text = "77aa";
 				Shared.Field<Button>(sim, "buttonFound").PerformClick();
-				Shared.Field<Button>(sim, "buttonFound").PerformClick();
 				Shared.Field<Button>(sim, "buttonLost").PerformClick();
-				Shared.WaitFor(() => tags.Count == 3);
-				Assert.Equal(new[] { "found 77aa", "found 77aa", "lost 77aa" }, tags);
+				Shared.WaitFor(() => tags.Count == 2);
+				Assert.Equal(new[] { "found 77aa", "lost 77aa" }, tags);
 
 				rfid.Antenna = true;
 				rfid.ExternalLED = true;

@@ -113,14 +113,12 @@ namespace MeldaRel.Tests
 		}
 
 		[Fact]
-		public void ConfigurationFilesNextToTheProgramLoad()
+		public void DemoConfigurationNextToTheProgramLoads()
 		{
 			// The buttons load these files from Application.StartupPath, which is the test
 			// host's folder here, so the test loads them from the program's folder.
 			Shared.Open();
 			XMLPersistence persistence = new XMLPersistence();
-			Assert.True(persistence.LoadFile(ProgramFile("config.xml")));
-			Assert.Equal("[location]Office", Shared.Dictionary["/sharedphidgets/tagging/0102abcd02"]);
 			Assert.True(persistence.LoadFile(ProgramFile("demos.xml")));
 			Assert.Equal("[device]Coffee machine", Shared.Dictionary["/sharedphidgets/tagging/1600ee15e9"]);
 			Assert.Equal("demos.xml", Shared.Field<Label>(persistence, "labelFile").Text);

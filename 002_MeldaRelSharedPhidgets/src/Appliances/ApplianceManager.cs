@@ -78,6 +78,9 @@ namespace MeldaRel.SharedPhidgets.Appliances
 			}
 			if (item == null)
 			{
+				// the ip of an appliance that has left
+				if (value == null)
+					return;
 				item = listViewAppliances.Items.Add(guid, "", -1);
 				item.SubItems.Add("");
 				item.SubItems.Add(guid);

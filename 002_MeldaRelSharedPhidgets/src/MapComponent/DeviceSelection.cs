@@ -52,6 +52,12 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 
 		private void deviceManager_Detach(object sender, DeviceManagerEventArgs e)
 		{
+			// The manager raises Detach on the dictionary's thread when the connection closes.
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new DeviceManagerEventHandler(deviceManager_Detach), new object[] { sender, e });
+				return;
+			}
 			listViewDevices.Items.RemoveByKey(e.Device.Path);
 		}
 
@@ -65,8 +71,8 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		{
 			if (disposing)
 			{
-				// the manager's subscription stays: it raises nothing once disabled
-				deviceManager.Enabled = false;
+				deviceManager.Attach -= new DeviceManagerEventHandler(deviceManager_Attach);
+				deviceManager.Detach -= new DeviceManagerEventHandler(deviceManager_Detach);
 				if (components != null)
 					components.Dispose();
 			}

@@ -27,13 +27,11 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		public double Latitude
 		{
 			get { return latitude; }
-			set { latitude = value; }
 		}
 
 		public double Longitude
 		{
 			get { return longitude; }
-			set { longitude = value; }
 		}
 
 		/// <summary>

@@ -356,7 +356,8 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			// set Object for Scripting. this allows the Javascript code to call methods in this control
 			virtualEarthMapBrowser.ObjectForScripting = this;
 
-			// Without a browser engine (Mono) the page never loads: its stand-in takes its place.
+			// While the browser has no document (no engine under Mono, no page anywhere), the page's
+			// stand-in takes its place.
 			if(virtualEarthMapBrowser.Document == null)
 			{
 				mapPage = new MapPage();

@@ -10,7 +10,7 @@ namespace MeldaRel.SharedPhidgets.Simulation
     /// <summary>
     /// Simulation of a Phidget accelerometer with two or three axes. A person moves a slider per
     /// axis; its position, -1000 to 1000, is published as "acceleration/N" in g, -1.0 to 1.0,
-    /// whenever it has moved more than the axis's "sensitivity/N" from the value last published.
+    /// whenever it has moved by at least the axis's "sensitivity/N" from the value last published.
     /// </summary>
     public class SimulationAccelerometer : System.Windows.Forms.UserControl, ISimulation
     {

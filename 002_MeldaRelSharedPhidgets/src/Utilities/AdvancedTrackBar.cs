@@ -82,7 +82,10 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			{
 				int newValue = Math.Max(minimum, Math.Min(maximum, value));
 				if (autoFeedback)
+				{
 					feedbackValue = newValue;
+					Invalidate();
+				}
 				if (newValue == trackValue)
 					return;
 				trackValue = newValue;
@@ -169,16 +172,18 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			Graphics g = e.Graphics;
 			g.Clear(this.BackColor);
 			int middle = this.Height / 2;
-			Color trackColor = this.Enabled ? SystemColors.ControlDark : SystemColors.ControlLight;
-			g.FillRectangle(new SolidBrush(trackColor), THUMB_WIDTH / 2, middle - 2, TrackWidth, 4);
-
 			int feedback = PositionOf(Math.Max(minimum, Math.Min(maximum, feedbackValue)));
 			Point[] marker = { new Point(feedback, middle + 3), new Point(feedback - 5, this.Height - 1), new Point(feedback + 5, this.Height - 1) };
-			g.FillPolygon(new SolidBrush(feedbackColor), marker);
-
 			int thumb = PositionOf(trackValue);
 			Rectangle thumbRect = new Rectangle(thumb - THUMB_WIDTH / 2, 2, THUMB_WIDTH, middle);
-			g.FillRectangle(new SolidBrush(this.Enabled ? SystemColors.Highlight : SystemColors.ControlDark), thumbRect);
+			using (Brush trackBrush = new SolidBrush(this.Enabled ? SystemColors.ControlDark : SystemColors.ControlLight))
+			using (Brush feedbackBrush = new SolidBrush(feedbackColor))
+			using (Brush thumbBrush = new SolidBrush(this.Enabled ? SystemColors.Highlight : SystemColors.ControlDark))
+			{
+				g.FillRectangle(trackBrush, THUMB_WIDTH / 2, middle - 2, TrackWidth, 4);
+				g.FillPolygon(feedbackBrush, marker);
+				g.FillRectangle(thumbBrush, thumbRect);
+			}
 			g.DrawRectangle(SystemPens.ControlDarkDark, thumbRect);
 		}
 

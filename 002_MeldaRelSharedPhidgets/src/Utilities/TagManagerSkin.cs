@@ -261,10 +261,10 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			buttonAssign.Enabled = true;
 			if (Manager.FindTag(tag))
 			{
-				TaggingType type = Manager.EvaluateTag(tag);
-				labelAssignment.Text = "[" + TagManager.GetTaggingTypeString(type) + "] " + Manager.GetValueOfTag(tag);
-				comboBoxType.SelectedItem = TagManager.GetTaggingTypeString(type);
-				textBoxValue.Text = Manager.GetValueOfTag(tag);
+				FoundTagEventArgs found = Manager.GetTagArgs(tag);
+				labelAssignment.Text = "[" + TagManager.GetTaggingTypeString(found.Type) + "] " + found.Value;
+				comboBoxType.SelectedItem = TagManager.GetTaggingTypeString(found.Type);
+				textBoxValue.Text = found.Value;
 				buttonClear.Enabled = true;
 			}
 			else

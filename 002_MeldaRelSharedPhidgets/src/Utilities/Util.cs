@@ -84,8 +84,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 		/// </summary>
 		public static string GetTypeFromPath(string path)
 		{
-			Array elements = GetPathElements(path);
-			return elements.Length > 2 ? elements.GetValue(2).ToString() : "";
+			return GetElementFromPath(path, 2);
 		}
 
 		/// <summary>
@@ -94,8 +93,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 		/// </summary>
 		public static string GetSerialFromPath(string path)
 		{
-			Array elements = GetPathElements(path);
-			return elements.Length > 3 ? elements.GetValue(3).ToString() : "";
+			return GetElementFromPath(path, 3);
 		}
 
 		/// <summary>
