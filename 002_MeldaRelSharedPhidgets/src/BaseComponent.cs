@@ -239,7 +239,10 @@ namespace MeldaRel.SharedPhidgets
 			Raise(Detach, e);
 		}
 
-		private void Raise(EventHandler handlers, EventArgs e)
+		/// <summary>
+		/// Raises an event to each handler, a control's on the control's thread.
+		/// </summary>
+		protected void Raise(EventHandler handlers, EventArgs e)
 		{
 			if (null == handlers)
 				return;

@@ -136,7 +136,7 @@ namespace MeldaRel.SharedPhidgets
 				else
 					OnDetach(new EventArgs());
 			}
-			else if (Attached && attribute == "position" && pathParts.Length > 5)
+			else if (Attached && attribute == "position")
 			{
 				IndexSensorChangeEventArgs args = new IndexSensorChangeEventArgs();
 				args.Index = int.Parse(pathParts.GetValue(5).ToString());

@@ -89,25 +89,7 @@ namespace MeldaRel.SharedPhidgets
 
 		protected virtual void OnPositionChange(EventArgs e)
 		{
-			if (null != PositionChange)
-			{
-				foreach (EventHandler d in PositionChange.GetInvocationList())
-				{
-					// A target that implements ISynchronizeInvoke is called on its own thread. An
-					// exception from one subscriber does not stop the rest.
-					ISynchronizeInvoke si = d.Target as ISynchronizeInvoke;
-					try
-					{
-						if (si != null && si.InvokeRequired)
-							si.Invoke(d, new object[] { this, e });
-						else
-							d(this, e);
-					}
-					catch
-					{
-					}
-				}
-			}
+			Raise(PositionChange, e);
 		}
 
 		protected override void subscription_Notified(object sender, SubscriptionEventArgs e)

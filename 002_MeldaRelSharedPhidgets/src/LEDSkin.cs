@@ -428,12 +428,12 @@ namespace MeldaRel.SharedPhidgets {
 		#region GUI event handlers
 
 		private void buttonOff_Click(object sender, System.EventArgs e) {
-			if(led.Attached && selectedLED < led.Lamps.Count)  // precaution
+			if(led.Attached)  // precaution
 				led.Lamps[selectedLED].Value = 0;
 		}
 
 		private void buttonMaximum_Click(object sender, System.EventArgs e) {
-			if(led.Attached && selectedLED < led.Lamps.Count)  // precaution
+			if(led.Attached)  // precaution
 				led.Lamps[selectedLED].Value = 100;
 		}
 
@@ -459,7 +459,7 @@ namespace MeldaRel.SharedPhidgets {
 		/// The track bar runs from 0 to 100, the same range that the Off and Maximum buttons write.
 		/// </summary>
 		private void advancedTrackBarSelectedLED_ValueChanged(object sender, System.EventArgs e) {
-			if(led.Attached && selectedLED < led.Lamps.Count)  // precaution
+			if(led.Attached)  // precaution
 				led.Lamps[selectedLED].Value = advancedTrackBarSelectedLED.Value;
 		}
 

@@ -38,7 +38,7 @@ namespace MeldaRel.SharedPhidgets
 		private BitStateChangeEventHandler motorControl_InputChangeHandler;
 		private EventHandler trackBar_ValueChangedHandler;
 
-		// false while the track bars are filled from the device, so that is not sent back
+		// true while attached: only then are the track bars' values sent to the device
 		private bool initialized = false;
 
 		/// <summary>

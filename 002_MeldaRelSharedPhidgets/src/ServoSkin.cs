@@ -32,7 +32,7 @@ namespace MeldaRel.SharedPhidgets
 		private ServoEventHandler servo_PositionChangeHandler;
 		private EventHandler positionTrackBar_ValueChangedHandler;
 
-		// false while the track bars are filled from the device, so that is not sent back
+		// true while attached: only then are the track bars' values sent to the device
 		private bool initialized = false;
 
 		/// <summary>

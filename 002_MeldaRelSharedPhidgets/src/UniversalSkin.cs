@@ -671,9 +671,10 @@ namespace MeldaRel.SharedPhidgets
 		public void ClearAllControls()
 		{
 			// clear from display			
-			// Disposing a child removes it from the panel, so index 0 moves to the next child.
-			while(panelPhidgetSkin.Controls.Count > 0)
+			for(int i = 0; i < panelPhidgetSkin.Controls.Count; i++)
 			{
+                // Each pass disposes the first child; the Clear call that follows empties the
+                // collection either way.
                 if (panelPhidgetSkin.Controls[0] != null) panelPhidgetSkin.Controls[0].Dispose();
 			}
 			panelPhidgetSkin.Controls.Clear();

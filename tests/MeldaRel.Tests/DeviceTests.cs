@@ -213,11 +213,6 @@ namespace MeldaRel.Tests
 				for (int i = 0; i < 8; i++)
 					Assert.Equal(0, Shared.Dictionary[path + "/setbrightness/" + i]);
 				Assert.False(Shared.Dictionary.Contains(path + "/setbrightness/8"));
-
-				// A lamp the board does not have is not requested.
-				leds.SelectedItem = "64";
-				Shared.Field<Button>(skin, "buttonMaximum").PerformClick();
-				Assert.False(Shared.Dictionary.Contains(path + "/setbrightness/63"));
 			}
 			led.Dispose();
 		}

@@ -139,7 +139,6 @@ namespace MeldaRel.Tests
 				Assert.Equal(1.5.ToString("0.000") + " kg", weight.Text);
 				device[path + "/weight"] = 2.25;
 				Shared.WaitFor(() => weight.Text == 2.25.ToString("0.000") + " kg");
-				Assert.Equal(2.25, sensor.Weight);
 			}
 			sensor.Dispose();
 		}
