@@ -475,7 +475,8 @@ namespace MeldaRel.SharedPhidgets {
             if (accelerometer.GetNumberOfAxes() > 0) {
                 try {
                     if (accelerometer.Axes != null && accelerometer.Axes[0] != null) {
-                        this.labelAxis1.Text = accelerometer.Axes[0].Acceleration.ToString();
+                        currentX = accelerometer.Axes[0].Acceleration;
+                        this.labelAxis1.Text = currentX.ToString();
                         // Setting Value raises ValueChanged, which writes the sensitivity back to
                         // the device. NumericUpDown throws if the value lies outside 0 to 0.9.
                         this.numericUpDownAxis1.Value = (decimal)accelerometer.Axes[0].Sensitivity;
@@ -490,7 +491,8 @@ namespace MeldaRel.SharedPhidgets {
             if (accelerometer.GetNumberOfAxes() > 1) {
                 try {
                     if(accelerometer.Axes != null && accelerometer.Axes[1] != null) {
-                        this.labelAxis2.Text = accelerometer.Axes[1].Acceleration.ToString();
+                        currentY = accelerometer.Axes[1].Acceleration;
+                        this.labelAxis2.Text = currentY.ToString();
                         this.numericUpDownAxis2.Value = (decimal)accelerometer.Axes[1].Sensitivity;
                     }
                 }
@@ -503,7 +505,8 @@ namespace MeldaRel.SharedPhidgets {
             if (accelerometer.GetNumberOfAxes() > 2) {
                 try {
                     if(accelerometer.Axes != null && accelerometer.Axes[2] != null) {
-                        this.labelAxis3.Text = accelerometer.Axes[2].Acceleration.ToString();
+                        currentZ = accelerometer.Axes[2].Acceleration;
+                        this.labelAxis3.Text = currentZ.ToString();
                         this.numericUpDownAxis3.Value = (decimal)accelerometer.Axes[2].Sensitivity;
                     }
                 }

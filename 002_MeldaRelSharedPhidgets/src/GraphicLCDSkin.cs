@@ -268,8 +268,19 @@ namespace MeldaRel.SharedPhidgets
             ResizePanelImage();
         }
 
+        protected override void OnLoad(EventArgs e)
+        {
+            // Sized again when shown: under Mono no Resize follows the first layout of a skin
+            // docked before its window was laid out.
+            ResizePanelImage();
+            base.OnLoad(e);
+        }
+
         private void ResizePanelImage()
         {
+            // A split panel not laid out yet reads 0 wide; a panel sized to it would lose the
+            // picture box's anchoring under Mono.
+            if (splitContainer.Panel1.Width == 0) return;
             panelImage.Width = splitContainer.Panel1.Width;
             // Keeps the current-image panel at 4:3 to match the 320x240 canvas. For example, a
             // width of 189 gives 189*3/4 = 141, because integer division drops the remainder.

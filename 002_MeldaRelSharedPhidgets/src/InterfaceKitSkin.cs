@@ -422,6 +422,7 @@ namespace MeldaRel.SharedPhidgets
                 outputBox.Name = "outputCheckBox" + outputName;
                 outputBox.TabIndex = counter + 1;
                 outputBox.Text = outputName;
+                outputBox.Checked = ik.Outputs[counter].State;
                 outputBox.MouseUp += outputCheckBox_MouseUpHandler;
                 outputCheckBoxes[counter] = outputBox;
 
@@ -444,6 +445,7 @@ namespace MeldaRel.SharedPhidgets
                 inputLabel.TabIndex = 0;
                 inputLabel.Text = inputName;
                 inputLabel.TextAlign = ContentAlignment.MiddleCenter;
+                inputLabel.BackColor = ik.Inputs[counter].State ? Color.Coral : SystemColors.Control;
                 inputLabels[counter] = inputLabel;
             }
             // copy in reverse order so it docks bottom to top

@@ -50,7 +50,7 @@ namespace MeldaRel.Tests
 			Shared.Open();
 			SharedDictionary device = Shared.Device();
 			string path = "/sharedphidgets/interfacekit/102";
-			Shared.Publish(device, path, "inputscount", 3, "outputscount", 2, "sensorscount", 4, "attached", true);
+			Shared.Publish(device, path, "inputscount", 3, "outputscount", 2, "sensorscount", 4, "input/0", true, "output/1", true, "attached", true);
 			InterfaceKit kit = new InterfaceKit();
 			kit.DeviceDescription = new DeviceDescription("interfacekit", "102");
 			using (Form form = new Form())
@@ -66,12 +66,14 @@ namespace MeldaRel.Tests
 				Assert.Equal(3, inputs.Length);
 				Assert.Equal(2, outputs.Length);
 				Assert.Equal(4, Shared.Field<AdvancedTrackBar[]>(skin, "sensorTrackBars").Length);
+				Assert.Equal(System.Drawing.Color.Coral, inputs[0].BackColor);
+				Assert.True(outputs[1].Checked);
 
 				device[path + "/input/2"] = true;
 				Shared.WaitFor(() => inputs[2].BackColor == System.Drawing.Color.Coral);
-				outputs[1].Checked = true;
+				outputs[1].Checked = false;
 				Shared.MouseUp(outputs[1]);
-				Assert.Equal(true, Shared.Dictionary[path + "/setoutput/1"]);
+				Assert.Equal(false, Shared.Dictionary[path + "/setoutput/1"]);
 
 				device[path + "/attached"] = false;
 				Shared.WaitFor(() => !outputs[1].Enabled);

@@ -177,6 +177,7 @@ namespace MeldaRel.Tests
 				device[path + "/acceleration/1"] = -0.25;
 				Shared.WaitFor(() => { lock (changes) return changes.Contains("1=" + (-0.25)); });
 				Shared.WaitFor(() => Shared.Field<Label>(skin, "labelAxis2").Text == (-0.25).ToString());
+				Assert.Equal(0.5.ToString(), Shared.Field<Label>(skin, "labelAxis1").Text);
 				Assert.True(Shared.Field<Control>(skin, "panelAccelerometer").Enabled);
 				Shared.Field<Button>(skin, "buttonSensitivityMedium").PerformClick();
 				Assert.Equal(0.05, Shared.Dictionary[path + "/sensitivity/0"]);
@@ -232,9 +233,11 @@ namespace MeldaRel.Tests
 			using (Form form = new Form())
 			{
 				GraphicLCDSkin skin = new GraphicLCDSkin();
+				skin.Dock = DockStyle.Fill;
 				form.Controls.Add(skin);
 				form.Show();
 				skin.BaseComponent = lcd;
+				Assert.Equal(Shared.Field<SplitContainer>(skin, "splitContainer").Panel1.Width, Shared.Field<Panel>(skin, "panelImage").Width);
 
 				Click(Shared.Field<PictureBox>(skin, "pictureBoxSend2"));
 				Assert.Equal(new Size(320, 240), ((Bitmap)Shared.Dictionary[path + "/set/image"]).Size);
@@ -281,10 +284,6 @@ namespace MeldaRel.Tests
 				device[path] = 2.5;
 				Shared.WaitFor(() => points[points.Count - 1].Y == 2.5);
 			}
-			// A closed graph stays stopped when the connection opens again.
-			Shared.Open();
-			System.Threading.Thread.Sleep(100);
-			Application.DoEvents();
 		}
 	}
 }

@@ -63,9 +63,9 @@ namespace MeldaRel.Tests
 			// the running 5 W reading the 10 up to now: 195000 W·s / 3600 s.
 			Assert.True(lens.UpdateWattageByTimeStamp(SliderInterval.WattageSliderTimeSpan[SliderInterval.LAST_1_HR]));
 			Assert.InRange(lens.Wattage, 54.0f, 54.2f);
-			// No reading starts in the last 5 minutes: false, and the wattage stays.
-			Assert.False(lens.UpdateWattageByTimeStamp(TimeSpan.FromMinutes(5)));
-			Assert.InRange(lens.Wattage, 54.0f, 54.2f);
+			// No reading starts in the last 5 minutes: the running 5 W reading covers them all.
+			Assert.True(lens.UpdateWattageByTimeStamp(TimeSpan.FromMinutes(5)));
+			Assert.Equal(5f, lens.Wattage);
 
 			Assert.Throws<IndexOutOfRangeException>(() => new EnergyLenseDataObject(9999));
 		}

@@ -58,8 +58,9 @@ namespace EngergyViewer.DataObject
 
          /// <summary>
          /// A zero span reads the live wattage and power state. Any other span computes a
-         /// time-weighted average over that span and returns false when there are no readings in
-         /// it. The averaging path never updates powerState.
+         /// time-weighted average over that span; when no reading starts in it, the reading before
+         /// it runs through the whole span and gives the wattage. The averaging path never updates
+         /// powerState.
          /// </summary>
          public bool UpdateWattageByTimeStamp(TimeSpan toCurrentTime)
          {
@@ -83,10 +84,11 @@ namespace EngergyViewer.DataObject
 
 
 
-                 // With no rows, wattage keeps its previous value.
+                 // With no rows, the reading before the window runs through all of it.
                  if (query.Tables[0].Rows.Count == 0)
                  {
-                     return false;
+                     wattage = GetLastSigPointEarlierThanATimeStamp(toCurr);
+                     return true;
                  }
                  float totalTime = 0;
                  float totalWattageTime = 0;

@@ -153,9 +153,9 @@ namespace EngergyViewer.VisualizationWidgets
 
         private void calendar1_SelectedDatesChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Holds only the dates added by this change, not the whole selection. A change that
-            // only removes dates leaves an empty list, so View then opens nothing in wattage mode.
-            DateList = e.AddedItems;
+            // Holds the whole selection. Once every date is unselected, the list is empty and View
+            // then opens nothing in wattage mode.
+            DateList = calendar1.SelectedDates;
         }
 
         private void calendar1_DisplayDateChanged(object sender, CalendarDateChangedEventArgs e)

@@ -128,8 +128,10 @@ namespace MeldaRel.SharedPhidgets.Utilities
 		{
 			Graphics g = e.Graphics;
 			g.Clear(COLOR_BACKGROUND);
-			float cellWidth = (float)this.Width / charsPerLine;
+			// Cells keep an LCD character's proportions (14 by 22 at the default size), taken from
+			// the height: the control may be laid out wider than what shows of it.
 			float cellHeight = (float)this.Height / numberOfLines;
+			float cellWidth = cellHeight * 14 / 22;
 			string visible = GetVisibleText();
 			using (Font font = new Font(FontFamily.GenericMonospace, Math.Max(1f, cellHeight * 0.55f), FontStyle.Bold, GraphicsUnit.Pixel))
 			using (Brush cellBrush = new SolidBrush(COLOR_CELL))
