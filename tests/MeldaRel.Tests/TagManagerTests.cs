@@ -59,21 +59,32 @@ namespace MeldaRel.Tests
 			{
 				ConnectionManagerDialog dialog = Shared.Field<ConnectionManagerDialog>(Header(appliance), "dialog");
 				string address = null;
-				bool stayedOpen = false;
+				bool stayedOpen = false, connected = false, unlocked = false;
+				int ticks = 0;
+				TextBox url = Shared.Field<TextBox>(dialog.ConnectionManagerSkin, "textBoxURL");
 				Timer timer = new Timer();
 				timer.Interval = 50;
 				timer.Tick += delegate
 				{
 					// A dialog still shown after connecting is closed here, so the test fails
 					// rather than hangs.
-					if (dialog.Visible && address != null)
+					if (dialog.Visible && connected)
 					{
 						stayedOpen = true;
 						dialog.Close();
 					}
-					else if (dialog.Visible)
+					else if (dialog.Visible && address == null)
 					{
 						address = dialog.ConnectionManagerSkin.SharedDictionaryURL;
+						dialog.ConnectionManagerSkin.SharedDictionaryURL = "tcp://localhost:1/";
+						dialog.ConnectionManagerSkin.OpenConnection();
+					}
+					// After the failed connect the address can be corrected.
+					else if (dialog.Visible && (url.Enabled || ++ticks > 40))
+					{
+						unlocked = url.Enabled;
+						dialog.ConnectionManagerSkin.SharedDictionaryURL = address;
+						connected = true;
 						dialog.ConnectionManagerSkin.OpenConnection();
 					}
 				};
@@ -82,6 +93,7 @@ namespace MeldaRel.Tests
 				Shared.WaitFor(() => address != null && !dialog.Visible);
 				timer.Stop();
 				Assert.False(stayedOpen);
+				Assert.True(unlocked);
 				Assert.Equal(Shared.Url, address);
 				Assert.Equal(ConnectionStatus.Open, Shared.Dictionary.Status);
 				Assert.Equal("Disconnect", Shared.Field<Button>(Header(appliance), "buttonDialog").Text);
