@@ -127,6 +127,16 @@ namespace MeldaRel.Tests
 				Click(page, page.ToPixel(-20, 40));
 				Assert.Equal(-20, Location(Shared.Dictionary["/appliances/" + own + "/geolocation"]).Latitude, 0);
 				Shared.WaitFor(() => page.ShapeIds.Contains("/appliances/" + own));
+
+				// An appliance that leaves while this program is disconnected leaves the list.
+				string other = "0d1e2f30-0000-0000-0000-000000000002";
+				device["/appliances/" + other + "/appliancename"] = "Other";
+				Shared.WaitFor(() => appliances.Items.ContainsKey(other));
+				ConnectionSingleton.Instance.CloseSharedDictionary();
+				device.Remove("/appliances/" + other + "/appliancename");
+				ConnectionSingleton.Instance.OpenSharedDictionary();
+				Shared.WaitFor(() => appliances.Items.ContainsKey(own));
+				Assert.False(appliances.Items.ContainsKey(other));
 			}
 		}
 

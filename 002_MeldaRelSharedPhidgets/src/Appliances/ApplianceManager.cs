@@ -28,6 +28,7 @@ namespace MeldaRel.SharedPhidgets.Appliances
 			InitializeComponent();
 
 			sharedDictionary = ConnectionSingleton.Instance.GetSharedDictionary();
+			sharedDictionary.Closed += new EventHandler(sharedDictionary_Closed);
 
 			subscription = new Subscription();
 			subscription.BeginInit();
@@ -57,6 +58,20 @@ namespace MeldaRel.SharedPhidgets.Appliances
 			string key = Util.GetElementFromPath(e.Path, 3);
 			if (key == "appliancename" || key == "ip")
 				SetApplianceEntry(Util.GetElementFromPath(e.Path, 2), key, e.Reason == SubscriptionNotification.Removed ? null : e.Value as string);
+		}
+
+		/// <summary>
+		/// A closed connection knows no appliance; the list fills again from the dictionary when
+		/// it opens.
+		/// </summary>
+		private void sharedDictionary_Closed(object sender, EventArgs e)
+		{
+			if (this.InvokeRequired)
+			{
+				SafeInvokeHelper.Invoke(this, "sharedDictionary_Closed", sender, e);
+				return;
+			}
+			listViewAppliances.Items.Clear();
 		}
 
 		/// <summary>
@@ -93,6 +108,7 @@ namespace MeldaRel.SharedPhidgets.Appliances
 			if (disposing)
 			{
 				subscription.Dispose();
+				sharedDictionary.Closed -= new EventHandler(sharedDictionary_Closed);
 				if (components != null)
 					components.Dispose();
 			}
