@@ -277,7 +277,7 @@ namespace MeldaRel.Tests
 			Shared.Open();
 			SharedDictionary device = Shared.Device();
 			string path = "/sharedphidgets/interfacekit/361";
-			Shared.Publish(device, path, "inputscount", 2, "outputscount", 2, "sensorscount", 2, "sensor/0", 300, "metadata/location", "Lab", "attached", true);
+			Shared.Publish(device, path, "inputscount", 2, "outputscount", 2, "sensorscount", 2, "sensitivity/0", 20, "sensor/0", 300, "metadata/location", "Lab", "attached", true);
 			using (Form form = new Form())
 			{
 				DeviceContainer card = new DeviceContainer();
@@ -306,7 +306,9 @@ namespace MeldaRel.Tests
 					UniversalSkinWindow window = Application.OpenForms.OfType<UniversalSkinWindow>().Single();
 					Assert.True(window.Visible);
 					Assert.Equal("Phidget InterfaceKit (361)", window.Text);
-					Assert.IsType(views[i], Shown(Shared.Field<UniversalSkinSmall>(window, "universalSkinSmall"), "panel"));
+					Control view = Shown(Shared.Field<UniversalSkinSmall>(window, "universalSkinSmall"), "panel");
+					Assert.IsType(views[i], view);
+					Assert.True(!(view is GraphSkin) || ((GraphSkin)view).Path == path + "/sensor/0");
 					window.Close();
 				}
 				Shared.Field<ToolStripMenuItem>(card, "simulationToolStripMenuItem").PerformClick();

@@ -45,13 +45,14 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			}
 			else if (vis == VisualizationType.Graph)
 			{
-				// Counts, requests ("set...") and metadata are not values to plot.
+				// Counts, requests ("set..."), the settings that requesters write (sensitivity and
+				// normalize limits) and metadata are not values to plot.
 				SharedDictionary sharedDictionary = ConnectionSingleton.GetInstance().GetSharedDictionary();
 				foreach (SharedDictionary.Entry entry in (IEnumerable)sharedDictionary[dev.Path + "/*"])
 				{
 					string key = entry.Path.Substring(dev.Path.Length + 1);
-					if ((entry.Value is int || entry.Value is double)
-						&& !key.EndsWith("count") && !key.StartsWith("set") && !key.StartsWith("metadata/"))
+					if ((entry.Value is int || entry.Value is double) && !key.EndsWith("count") && !key.StartsWith("set")
+						&& !key.StartsWith("sensitivity/") && !key.StartsWith("normalize") && !key.StartsWith("metadata/"))
 					{
 						GraphSkin graph = new GraphSkin();
 						graph.Path = entry.Path;
