@@ -17,9 +17,16 @@ namespace MeldaRel.Tests
 	/// A MapControl under Xvfb on the stand-in map page; a second connection plays the devices,
 	/// appliances and regions.
 	/// </summary>
-	public class MapTests
+	public class MapTests : IDisposable
 	{
 		const string Device = "/sharedphidgets/interfacekit/101";
+		// Every map saves its position as it moves: the user's saved one is put back afterwards.
+		private readonly Action restoreMapPosition = Shared.KeepMapPosition();
+
+		public void Dispose()
+		{
+			restoreMapPosition();
+		}
 
 		/// <summary>
 		/// Shows a MapControl and waits until its page has loaded.
@@ -82,11 +89,15 @@ namespace MeldaRel.Tests
 			Shared.Publish(device, Device, "metadata/geolocation", new GeoLocation(51, 11).ToString(), "metadata/location", "Lab");
 			using (Form form = new Form())
 			{
-				MapPage page = Page(Show(form));
+				MapControl map = Show(form);
+				MapPage page = Page(map);
 				Shared.WaitFor(() => page.ShapeIds.Contains(Device));
 				device[appliance + "/geolocation"] = new GeoLocation(52, 12).ToString();
 				Shared.WaitFor(() => page.ShapeIds.Contains(appliance));
 				Assert.Equal(2, page.ShapeIds.Count);
+				// A device placed again moves its pin: a click on the new spot opens its card.
+				device[Device + "/metadata/geolocation"] = new GeoLocation(-30, -60).ToString();
+				Shared.WaitFor(() => { Click(page, page.ToPixel(-30, -60)); return Shared.Field<FloatingInfo>(map, "floatingInfo").Visible; });
 
 				device.Remove(Device + "/metadata/geolocation");
 				device.Remove(appliance + "/geolocation");
@@ -141,7 +152,7 @@ namespace MeldaRel.Tests
 		}
 
 		[Fact]
-		public void RegionsAreListedDrawnRenamedAndRemoved()
+		public void RegionsAreListedDrawnAndRemoved()
 		{
 			Shared.Open();
 			SharedDictionary device = Shared.Device();
@@ -158,9 +169,6 @@ namespace MeldaRel.Tests
 				Shared.WaitFor(() => regions.Items.ContainsKey("r1") && metadata.Items.Count == 1 && page.ShapeIds.Contains("/regions/r1"));
 				Assert.Equal("Lab", regions.Items["r1"].Text);
 				Assert.Equal("Lab owner Ann", metadata.Items[0].Text + " " + metadata.Items[0].SubItems[1].Text + " " + metadata.Items[0].SubItems[2].Text);
-
-				Raise(regions, "OnAfterLabelEdit", new LabelEditEventArgs(0, "Kitchen"));
-				Assert.Equal("Kitchen", Shared.Dictionary["/regions/r1/name"]);
 
 				regions.Items[0].Selected = true;
 				Click(Shared.Field<Button>(map, "buttonRemoveRegion"));
@@ -185,6 +193,7 @@ namespace MeldaRel.Tests
 				Label label = Shared.Field<Label>(map, "labelInfo");
 				Assert.True(label.Visible);
 				Assert.Equal("Phidget InterfaceKit (101)", label.Text);
+				Assert.False(label.Bounds.Contains(pin));
 
 				// A view of a device that is not placed has no anchor and stays where it is.
 				map.ShowFloatingControl("/sharedphidgets/interfacekit/102", VisualizationType.Metadata);
@@ -226,6 +235,8 @@ namespace MeldaRel.Tests
 				Click(Shared.Field<Button>(map, "panLeftButton"));
 				Assert.True(page.CenterLatitude > 10 && page.CenterLongitude < 20);
 				Assert.Equal(page.CenterLatitude.ToString(), Shared.Field<Label>(map, "labelMapLat").Text);
+				Shared.Field<CheckBox>(map, "checkBoxControls").Checked = false;
+				Assert.False(Shared.Field<Panel>(map, "panelControls").Visible);
 
 				Shared.Field<ComboBox>(map, "comboBox").Text = MapControl.PRESET_CAMBRIDGE;
 				Click(Shared.Field<Button>(map, "buttonSelectPreset"));

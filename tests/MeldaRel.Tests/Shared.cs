@@ -3,6 +3,7 @@ using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using MeldaRel.Networking;
 using MeldaRel.SharedPhidgets;
 using Xunit;
@@ -85,6 +86,28 @@ namespace MeldaRel.Tests
 		{
 			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
 				.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+		}
+
+		/// <summary>
+		/// Reads the map position that the user saved, as MapPosition keeps it in the registry;
+		/// the action returned puts it back as it was, or removes it when there was none.
+		/// </summary>
+		public static Action KeepMapPosition()
+		{
+			string[] names = { "bm_last_lat", "bm_last_lon", "bm_last_zoom" };
+			RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\MeldaRel\\MapControl\\LastPosition");
+			object[] values = Array.ConvertAll(names, name => key.GetValue(name));
+			return delegate
+			{
+				for (int i = 0; i < names.Length; i++)
+				{
+					if (values[i] == null)
+						key.DeleteValue(names[i], false);
+					else
+						key.SetValue(names[i], values[i]);
+				}
+				key.Close();
+			};
 		}
 
 		/// <summary>

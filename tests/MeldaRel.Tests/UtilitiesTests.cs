@@ -48,12 +48,20 @@ namespace MeldaRel.Tests
 		[Fact]
 		public void MapPositionIsRemembered()
 		{
-			MapPosition position = new MapPosition(47.5, 8.25, 12);
-			position.Save();
-			MapPosition restored = new MapPosition();
-			Assert.Equal(47.5, restored.lat);
-			Assert.Equal(8.25, restored.lon);
-			Assert.Equal(12, restored.zoom);
+			System.Action restoreMapPosition = Shared.KeepMapPosition();
+			try
+			{
+				MapPosition position = new MapPosition(47.5, 8.25, 12);
+				position.Save();
+				MapPosition restored = new MapPosition();
+				Assert.Equal(47.5, restored.lat);
+				Assert.Equal(8.25, restored.lon);
+				Assert.Equal(12, restored.zoom);
+			}
+			finally
+			{
+				restoreMapPosition();
+			}
 		}
 	}
 }

@@ -139,6 +139,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			this.checkBoxControls.Text = "Controls";
 			this.checkBoxControls.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			this.checkBoxControls.UseVisualStyleBackColor = true;
+			this.checkBoxControls.CheckedChanged += new System.EventHandler(this.checkBoxControls_CheckedChanged);
 			// 
 			// panelControls
 			// 
@@ -501,7 +502,6 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			// listViewRegions
 			// 
 			this.listViewRegions.HideSelection = false;
-			this.listViewRegions.LabelEdit = true;
 			this.listViewRegions.Location = new System.Drawing.Point(6, 24);
 			this.listViewRegions.MultiSelect = false;
 			this.listViewRegions.Name = "listViewRegions";
@@ -509,7 +509,6 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			this.listViewRegions.TabIndex = 1;
 			this.listViewRegions.UseCompatibleStateImageBehavior = false;
 			this.listViewRegions.View = System.Windows.Forms.View.List;
-			this.listViewRegions.AfterLabelEdit += new System.Windows.Forms.LabelEditEventHandler(this.listViewRegions_AfterLabelEdit);
 			// 
 			// buttonRemoveRegion
 			// 

@@ -482,11 +482,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 
 		private void subscriptionAppliance_Notified(object sender, SubscriptionEventArgs e)
 		{
-			// Only new entries place pushpins. A moved appliance whose geolocation value changes
-			// is not re-placed by this handler.
-			if(e.Reason == SubscriptionNotification.ValueChange)
-				return;
-
+			// A changed geolocation places the appliance's pushpin again, at the new spot.
 			if(Util.GetElementFromPath(e.Path, 3).Equals("geolocation"))
 			{
 				// A removed geolocation takes the appliance's pushpin off the map.
@@ -508,9 +504,6 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 
 		private void subscription_Notified(object sender, SubscriptionEventArgs e)
 		{
-			if(e.Reason == SubscriptionNotification.ValueChange)
-				return;
-
 			// Matches paths whose fourth element is "metadata" and fifth is "geolocation", as
 			// written by MapMouseClick when hardware is placed. The subscription pattern is
 			// broader, so the element checks do the real filtering.
@@ -711,7 +704,8 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		{
 			labelInfo.Text = text;
 			labelInfo.BackColor = color;
-			labelInfo.Location = new Point(x, y);
+			// Offset as the card is, so the click that follows reaches the pin, not the label.
+			labelInfo.Location = new Point(x+11, y+15);
 			labelInfo.BringToFront();
 			labelInfo.Visible = true;
 		}
@@ -1067,6 +1061,11 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 				BringControlPanelToFront();
 		}
 
+		private void checkBoxControls_CheckedChanged(object sender, System.EventArgs e)
+		{
+			ShowControls(checkBoxControls.Checked);
+		}
+
 		/// <summary>
 		/// Shows a message to the user above the map; Finish and Cancel only if asked for.
 		/// </summary>
@@ -1201,15 +1200,6 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 				return;
 			}
 			listViewRegionMetadata.Items.RemoveByKey(id+"/"+key);
-		}
-
-		/// <summary>
-		/// A region renamed in the list is renamed in the dictionary.
-		/// </summary>
-		private void listViewRegions_AfterLabelEdit(object sender, LabelEditEventArgs e)
-		{
-			if(e.Label != null)
-				AddDictionaryEntry(Constants.SHAREDDICTIONARY_ROOT_REGIONS+listViewRegions.Items[e.Item].Name+"/name", e.Label);
 		}
 
 		/// <summary>
