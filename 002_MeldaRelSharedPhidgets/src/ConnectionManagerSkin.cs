@@ -325,14 +325,14 @@ namespace MeldaRel.SharedPhidgets
 		public void OpenConnection() 
 		{
 			buttonToggleConnection.Enabled = false;
+			// Locked at once so the values cannot change mid-connect. Only ClosedDictionary
+			// unlocks them, after a failed connect too.
+			textBoxURL.Enabled = false;
+			textBoxApplicationName.Enabled = false;
             // Prefix and address must be set before OpenSharedDictionary reads them.
             sharedDictionaryConnection.ApplianceNamePrefix = textBoxApplicationName.Text;
 			sharedDictionaryConnection.SetSharedDictionaryAddress(textBoxURL.Text);
 			sharedDictionaryConnection.OpenSharedDictionary();		
-			// Locked at once so the values cannot change mid-connect. Only ClosedDictionary
-			// unlocks them.
-			textBoxURL.Enabled = false;
-			textBoxApplicationName.Enabled = false;
 		}
 
 		private void timerReconnect_Tick(object sender, System.EventArgs e)

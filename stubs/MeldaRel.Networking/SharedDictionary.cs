@@ -73,8 +73,7 @@ namespace MeldaRel.Networking
 		}
 
 		/// <summary>
-		/// Connects to the server at Url; ends with Opened, or with Closed (from another thread) when
-		/// it fails.
+		/// Connects to the server at Url; ends with Opened, or with Closed when it fails.
 		/// </summary>
 		public void Open()
 		{
@@ -108,9 +107,8 @@ namespace MeldaRel.Networking
 			{
 				if (client != null)
 					client.Close();
-				// Reported as a dropped connection is, from another thread: the caller may still
-				// be setting up for the connect when Open returns.
-				ThreadPool.QueueUserWorkItem(delegate { if (Closed != null) Closed(this, EventArgs.Empty); });
+				if (Closed != null)
+					Closed(this, EventArgs.Empty);
 				return;
 			}
 			if (Opened != null)
