@@ -242,11 +242,11 @@ namespace MeldaRel.SharedPhidgets
 		/// <summary>
 		/// Raises an event to each handler, a control's on the control's thread.
 		/// </summary>
-		protected void Raise(EventHandler handlers, EventArgs e)
+		protected void Raise(Delegate handlers, EventArgs e)
 		{
 			if (null == handlers)
 				return;
-			foreach (EventHandler d in handlers.GetInvocationList())
+			foreach (Delegate d in handlers.GetInvocationList())
 			{
 				// A handler on a control runs on the control's thread; one that throws does not
 				// stop the others.
@@ -256,7 +256,7 @@ namespace MeldaRel.SharedPhidgets
 					if (si != null && si.InvokeRequired)
 						si.Invoke(d, new object[] { this, e });
 					else
-						d(this, e);
+						d.DynamicInvoke(this, e);
 				}
 				catch
 				{

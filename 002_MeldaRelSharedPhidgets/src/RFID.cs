@@ -131,29 +131,6 @@ namespace MeldaRel.SharedPhidgets
 			Raise(TagLost, e);
 		}
 
-		private void Raise(RFIDTagEventHandler handlers, RFIDTagEventArgs e)
-		{
-			if (null != handlers)
-			{
-				foreach (RFIDTagEventHandler d in handlers.GetInvocationList())
-				{
-					// A target that implements ISynchronizeInvoke is called on its own thread. An
-					// exception from one subscriber does not stop the rest.
-					ISynchronizeInvoke si = d.Target as ISynchronizeInvoke;
-					try
-					{
-						if (si != null && si.InvokeRequired)
-							si.Invoke(d, new object[] { this, e });
-						else
-							d(this, e);
-					}
-					catch
-					{
-					}
-				}
-			}
-		}
-
 		protected override void subscription_Notified(object sender, SubscriptionEventArgs e)
 		{
 			if (e.Reason == SubscriptionNotification.Enter)
