@@ -91,6 +91,12 @@ namespace MeldaRel.Tests
 			Assert.Equal(0.75f, lens.TotalKWH_CO2_Cost_EfficiencyValue);
 			lens.UpdateTotalCO2_COST_Efficency_ByNumberOfDate(Dial.EFFICIENCY_MODE, 1);
 			Assert.Equal(20f, lens.TotalKWH_CO2_Cost_EfficiencyValue);
+			// Days with no kWh at all waste none.
+			Appliance(904, "Fan", 0);
+			Reading(904, today.AddDays(-1), 0, "off");
+			EnergyLenseDataObject idle = new EnergyLenseDataObject(9904);
+			idle.UpdateTotalCO2_COST_Efficency_ByNumberOfDate(Dial.EFFICIENCY_MODE, 1);
+			Assert.Equal(0f, idle.TotalKWH_CO2_Cost_EfficiencyValue);
 
 			Appliance(903, "Lamp", 40);
 			EnergyLenseDataObject empty = new EnergyLenseDataObject(9903);
@@ -128,7 +134,11 @@ namespace MeldaRel.Tests
 			Assert.Equal(800f, tag.AverageWattageWhenON);
 			Assert.Equal("kitchen", tag.Location);
 
-			tag.ConfigureDevice("Bob's \"toaster\"", 750.5f, "on/off", "C:\\kitchen", "it's 'new'");
+			// A comma decimal separator must not reach the statement.
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try { tag.ConfigureDevice("Bob's \"toaster\"", 750.5f, "on/off", "C:\\kitchen", "it's 'new'"); }
+			finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
 			tag = new TagDataObject(906);
 			Assert.Equal("Bob's \"toaster\"", tag.ApplianceName);
 			Assert.Equal(750.5f, tag.AverageWattageWhenON);

@@ -234,9 +234,8 @@ namespace EngergyViewer.DataObject
               // totals: W * 24 h * days / 1000.
               totalKWH = averageWattageWhenON * 24 * totalDays / 1000.0;
               
-              // The ratio is zero when averageWattageWhenON is zero, because the divisor is then
-              // zero too.
-              ratioForKWH = (float)(totalKWHCal / totalKWH);
+              // The ratio is zero when averageWattageWhenON is zero, since there is no baseline.
+              ratioForKWH = totalKWH == 0 ? 0 : (float)(totalKWHCal / totalKWH);
 
               totalKWh_CO2_Cost_EfficencyValue = totalKWHCal;
            
@@ -287,7 +286,7 @@ namespace EngergyViewer.DataObject
              // the name.
              totalCost = averageWattageWhenON * 24 * totalDays / 1000.0;
 
-             ratioForKWH = (float)(totalKWH / totalCost);
+             ratioForKWH = totalCost == 0 ? 0 : (float)(totalKWH / totalCost);
 
              if (mode == Dial.KWH_MODE)
                  totalKWh_CO2_Cost_EfficencyValue = totalKWH;
@@ -295,7 +294,7 @@ namespace EngergyViewer.DataObject
                  if (mode == Dial.CO2_MODE || mode == Dial.COST_MODE)
                      totalKWh_CO2_Cost_EfficencyValue = totalQuery;
                  else
-                     totalKWh_CO2_Cost_EfficencyValue = totalQuery * 100.0 / totalKWH;
+                     totalKWh_CO2_Cost_EfficencyValue = totalKWH == 0 ? 0 : totalQuery * 100.0 / totalKWH;
            
 
              return query;

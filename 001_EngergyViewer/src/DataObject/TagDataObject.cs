@@ -43,11 +43,11 @@ namespace EngergyViewer.DataObject
         {
             DataSet ds = MySqlDBUtil.ExecuteQuery("select  applianceName, averageWattageWhenOn, location, powerstates, description from applianceartable  where ApplianceID = " + applianceID);
             DataRow dr = ds.Tables[0].Rows[0];
-            this.applianceName = dr[0].ToString().Replace("''", "'");
+            this.applianceName = dr[0].ToString();
             this.averageWattageWhenON = float.Parse(dr[1].ToString());
-            this.location = dr[2].ToString().Replace("''", "'");
-            this.powerStates = dr[3].ToString().Replace("''", "'");
-            this.description = dr[4].ToString().Replace("''", "'");
+            this.location = dr[2].ToString();
+            this.powerStates = dr[3].ToString();
+            this.description = dr[4].ToString();
             this.applianceID = applianceID;
         }
 
@@ -58,7 +58,7 @@ namespace EngergyViewer.DataObject
             location = location.Replace("\\", "\\\\").Replace("'", "''");
             description = description.Replace("\\", "\\\\").Replace("'", "''");
             MySqlDBUtil.ExecuteQuery("update applianceartable set appliancename = '" + name + "', averagewattagewhenon="
-                    + averageWattage + ", powerstates='" + powerstate +
+                    + averageWattage.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", powerstates='" + powerstate +
                     "', location='" + location + "', description='" + description +
                     "' where applianceid=" + applianceID);
         }

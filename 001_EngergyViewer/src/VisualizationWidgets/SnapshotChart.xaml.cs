@@ -320,8 +320,9 @@ namespace EngergyViewer.VisualizationWidgets
                         else
                         {
                             // Each column is the not-efficient kWh as a percentage of that day's
-                            // kWh. A zero-kWh day produces infinity or NaN.
-                            dataPoint.YValue = float.Parse(record[2].ToString()) / float.Parse(record[0].ToString()) * 100;
+                            // kWh; a zero-kWh day wasted nothing and shows 0.
+                            float dayKWH = float.Parse(record[0].ToString());
+                            dataPoint.YValue = dayKWH == 0 ? 0 : float.Parse(record[2].ToString()) / dayKWH * 100;
                         }
                    
 
@@ -368,7 +369,7 @@ namespace EngergyViewer.VisualizationWidgets
                     chart.AxesX[0].Interval = 2;
             }
 
-            if (e.NewSize.Width >= 450 && e.PreviousSize.Width < 450 && Dial.JudgeDialMode(dialValue) == Dial.WATTAGE_MODE)
+            if (e.NewSize.Width > 450 && e.PreviousSize.Width <= 450 && Dial.JudgeDialMode(dialValue) == Dial.WATTAGE_MODE)
             {
                 if (chart.AxesX.Count > 0 && chart.AxesX[0].IntervalType == Visifire.Charts.IntervalTypes.Hours)
                     chart.AxesX[0].Interval = 1;
