@@ -94,6 +94,8 @@ namespace MeldaRel.SharedPhidgets
 				{
 					components.Dispose();
 				}
+				sharedDictionary.Opened -= new EventHandler(sharedDictionary_Opened);
+				sharedDictionary.Closed -= new EventHandler(sharedDictionary_Closed);
 			}
 			base.Dispose(disposing);
 		}

@@ -40,6 +40,8 @@ namespace MeldaRel.SharedPhidgets
                     components.Dispose();
                 }
                 dialog.Dispose();
+                sharedDictionary.Opened -= new EventHandler(sharedDictionary_Opened);
+                sharedDictionary.Closed -= new EventHandler(sharedDictionary_Closed);
             }
             base.Dispose(disposing);
         }
@@ -126,8 +128,7 @@ namespace MeldaRel.SharedPhidgets
 			// made anywhere reach this control.
 			this.sharedDictionary = ConnectionSingleton.Instance.GetSharedDictionary();
 
-			// These handlers are never removed, so the shared dictionary keeps a reference to this
-			// control after it is disposed.
+			// Dispose removes these handlers again.
 			sharedDictionary.Opened += new EventHandler(sharedDictionary_Opened);
 			sharedDictionary.Closed += new EventHandler(sharedDictionary_Closed);
 
@@ -308,6 +309,7 @@ namespace MeldaRel.SharedPhidgets
 				// Opened and Closed handlers to leave the text empty.
 				this.displayText = false;
 				this.labelStatus.Text = "";
+				this.labelStatus.BackColor = sharedDictionary.Status == ConnectionStatus.Closed ? Constants.COLOR_RED : Constants.COLOR_GREEN;
 			} else
 			{
 				this.displayText = true;

@@ -383,6 +383,9 @@ Description("The highlight background color of the selected item.")
 
 			foreach(string str in menuItems)
 			{
+				// An empty row measures nothing, so it sets no size.
+				if(str.Length == 0)
+					continue;
 				int goodheight = 5;
 				Font basefont = new Font(arial,goodheight,font);
 				SizeF basesize = g.MeasureString(str,basefont);

@@ -535,6 +535,8 @@ namespace MeldaRel.SharedPhidgets
                 track.Enabled = false;
                 track.BringToFront();
             }
+            // The readings go in first, so they sit in front of the right end of their bars.
+            sensorsPanel.Controls.AddRange(this.sensorLabels);
             sensorsPanel.Controls.AddRange(this.sensorTrackBars);
             sensorChangeCountDown = new int[sensorLabels.Length];
 

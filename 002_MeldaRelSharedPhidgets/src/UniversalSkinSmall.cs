@@ -33,8 +33,9 @@ namespace MeldaRel.SharedPhidgets
 		protected override void Dispose(bool disposing)
 		{
 			// Skins and their component are released before the designer container and the base
-			// control.
-			ClearAllControls();
+			// control, when disposed and not finalized.
+			if (disposing)
+				ClearAllControls();
 			if (disposing && components != null) 
 			{
 				components.Dispose();

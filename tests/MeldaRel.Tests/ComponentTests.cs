@@ -50,7 +50,7 @@ namespace MeldaRel.Tests
 			Shared.Open();
 			SharedDictionary device = Shared.Device();
 			string path = "/sharedphidgets/interfacekit/102";
-			Shared.Publish(device, path, "inputscount", 3, "outputscount", 2, "sensorscount", 4, "input/0", true, "output/1", true, "attached", true);
+			Shared.Publish(device, path, "inputscount", 3, "outputscount", 2, "sensorscount", 4, "input/0", true, "output/1", true, "sensor/3", 300, "attached", true);
 			InterfaceKit kit = new InterfaceKit();
 			kit.DeviceDescription = new DeviceDescription("interfacekit", "102");
 			using (Form form = new Form())
@@ -66,6 +66,9 @@ namespace MeldaRel.Tests
 				Assert.Equal(3, inputs.Length);
 				Assert.Equal(2, outputs.Length);
 				Assert.Equal(4, Shared.Field<AdvancedTrackBar[]>(skin, "sensorTrackBars").Length);
+				Label reading = Shared.Field<Label[]>(skin, "sensorLabels")[3];
+				Assert.Equal("300", reading.Text);
+				Assert.Same(Shared.Field<Panel>(skin, "sensorsPanel"), reading.Parent);
 				Assert.Equal(System.Drawing.Color.Coral, inputs[0].BackColor);
 				Assert.True(outputs[1].Checked);
 

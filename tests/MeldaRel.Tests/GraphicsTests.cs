@@ -41,6 +41,9 @@ namespace MeldaRel.Tests
 			int size = (int)typeof(GraphicsMenu).GetMethod("GetOptimalFontSize",
 				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(menu, new object[] { g });
 			Assert.True(g.MeasureString(item, new Font("Arial", size)).Width <= 318);
+			// An empty row has no size to fit.
+			System.Collections.Specialized.StringCollection items = new System.Collections.Specialized.StringCollection { "Lamp", "", "Heater" };
+			Assert.True(System.Threading.Tasks.Task.Run(() => menu.MenuItems = items).Wait(10000));
 		}
 
 		[Fact]

@@ -255,9 +255,10 @@ namespace MeldaRel.Tests
 			Shared.Open();
 			SharedDictionary device = Shared.Device();
 			Shared.Publish(device, Device, "attached", true);
+			AwarenessView view;
 			using (Form form = new Form())
 			{
-				AwarenessView view = new AwarenessView(MapControl.TYPE_SENSOR, Device, new Filter());
+				view = new AwarenessView(MapControl.TYPE_SENSOR, Device, new Filter());
 				form.Controls.Add(view);
 				form.Show();
 				view.SetCenterPosition(25, 25, 1);
@@ -271,6 +272,8 @@ namespace MeldaRel.Tests
 				device[Device + "/attached"] = false;
 				Shared.WaitFor(() => disc().ToArgb() == Color.FromArgb(125, 125, 125).ToArgb());
 			}
+			// Closing the form ends the renderer.
+			Assert.True(Shared.Field<System.Threading.Thread>(view, "renderer").Join(5000));
 		}
 	}
 }

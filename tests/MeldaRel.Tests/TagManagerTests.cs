@@ -1,7 +1,9 @@
 extern alias tagmanager;
+using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MeldaRel.Networking;
 using MeldaRel.SharedPhidgets;
@@ -33,10 +35,11 @@ namespace MeldaRel.Tests
 		public void TagManagerFormStartsWithEveryPartJoined()
 		{
 			Shared.Open();
+			ConnectionManagerSkinTiny tiny;
 			using (TagManagerForm form = new TagManagerForm())
 			{
 				form.Show();
-				ConnectionManagerSkinTiny tiny = Header(form);
+				tiny = Header(form);
 				Assert.Equal("Disconnect", Shared.Field<Button>(tiny, "buttonDialog").Text);
 				Assert.Equal("Connected", Shared.Field<Label>(tiny, "labelStatus").Text);
 				foreach (Control control in form.Controls)
@@ -47,6 +50,13 @@ namespace MeldaRel.Tests
 				Assert.Contains(Shared.Field<TagManagerSkin>(form, "tagManagerSkin"), form.Controls.Cast<Control>());
 				Assert.Contains(Shared.Field<XMLPersistence>(form, "xmlPersistence"), form.Controls.Cast<Control>());
 				Assert.Equal("Demo configurations", Shared.Field<Button>(form, "buttonDemos").Text);
+			}
+			// Closed, its connection controls no longer hang on the shared dictionary.
+			ConnectionManagerSkin skin = Shared.Field<ConnectionManagerDialog>(tiny, "dialog").ConnectionManagerSkin;
+			foreach (string name in new[] { "Opened", "Closed" })
+			{
+				Delegate handlers = (Delegate)typeof(SharedDictionary).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ConnectionSingleton.Instance.GetSharedDictionary());
+				Assert.DoesNotContain(handlers == null ? new Delegate[0] : handlers.GetInvocationList(), d => d.Target == tiny || d.Target == skin);
 			}
 		}
 

@@ -111,29 +111,33 @@ namespace MeldaRel.SharedPhidgets.Appliances
             }
             //Check if it already exists in the subscription
 
-            bool subexists = false;
-            foreach (Subscription sub in this.subscriptionArray)
+            // Locked so the check and the add are one step for the notification threads.
+            lock (subscriptionArray.SyncRoot)
             {
-                if (sub.Pattern == subscriptionPath)
+                bool subexists = false;
+                foreach (Subscription sub in this.subscriptionArray)
                 {
-                    subexists = true;
+                    if (sub.Pattern == subscriptionPath)
+                    {
+                        subexists = true;
+                    }
                 }
+                if (subexists == false)
+                {
+                    Subscription thesubscription = new Subscription();
+                    thesubscription.BeginInit();
+                    thesubscription.Notified += new SubscriptionEventHandler(subscriptionArray_Notified);
+                    thesubscription.Pattern = subscriptionPath;
+                    // Unlike the main watcher, each path subscription is live as soon as EndInit runs.
+                    thesubscription.Enabled = true;
+                    thesubscription.Dictionary = sharedDictionary;
+                    thesubscription.EndInit();
+                    subscriptionArray.Add(thesubscription);
+                    return true;
+                }
+                else
+                    return false;
             }
-            if (subexists == false)
-            {
-                Subscription thesubscription = new Subscription();
-                thesubscription.BeginInit();
-                thesubscription.Notified += new SubscriptionEventHandler(subscriptionArray_Notified);
-                thesubscription.Pattern = subscriptionPath;
-                // Unlike the main watcher, each path subscription is live as soon as EndInit runs.
-                thesubscription.Enabled = true;
-                thesubscription.Dictionary = sharedDictionary;
-                thesubscription.EndInit();
-                subscriptionArray.Add(thesubscription);
-                return true;
-            }
-            else
-                return false;
         }
         /// <summary>
         /// Remove a subscription to the events of a phidgets object of the given type and serial number.
@@ -163,25 +167,28 @@ namespace MeldaRel.SharedPhidgets.Appliances
             }
             //Check if it already exists in the subscription
 
-            Subscription subs = null;
-            foreach (Subscription sub in this.subscriptionArray)
+            lock (subscriptionArray.SyncRoot)
             {
-                if (sub.Pattern == subscriptionPath)
+                Subscription subs = null;
+                foreach (Subscription sub in this.subscriptionArray)
                 {
-                    subs = sub;
+                    if (sub.Pattern == subscriptionPath)
+                    {
+                        subs = sub;
+                    }
                 }
+                // The handler is detached before Dispose, so a disposed subscription cannot call back
+                // into this object.
+                if (subs != null)
+                {
+                    subs.Notified -= new SubscriptionEventHandler(subscriptionArray_Notified);
+                    subs.Dispose();
+                    subscriptionArray.Remove(subs);
+                    return true;
+                }
+                else
+                    return false;
             }
-            // The handler is detached before Dispose, so a disposed subscription cannot call back
-            // into this object.
-            if (subs != null)
-            {
-                subs.Notified -= new SubscriptionEventHandler(subscriptionArray_Notified);
-                subs.Dispose();
-                subscriptionArray.Remove(subs);
-                return true;
-            }
-            else
-                return false;
         }
         private void subscriptionArray_Notified(object sender, SubscriptionEventArgs e)
         {
@@ -266,12 +273,15 @@ namespace MeldaRel.SharedPhidgets.Appliances
         }
         private void ClearSubscriptions()
         {
-            foreach (Subscription sub in this.subscriptionArray)
+            lock (subscriptionArray.SyncRoot)
             {
-                sub.Notified -= new SubscriptionEventHandler(subscriptionArray_Notified);
-                sub.Dispose();
+                foreach (Subscription sub in this.subscriptionArray)
+                {
+                    sub.Notified -= new SubscriptionEventHandler(subscriptionArray_Notified);
+                    sub.Dispose();
+                }
+                subscriptionArray.Clear();
             }
-            subscriptionArray.Clear();
         }
         public void RegisterForAppliance(string guid)
         {

@@ -299,16 +299,19 @@ namespace MeldaRel.SharedPhidgets.MapComponent
         /// </summary>
         public void ResetValues()
         {
-			this.values.Clear();
-			for(int i = 0; i < 360; i++)
+			lock(this.values.SyncRoot)
 			{
-				this.values.Enqueue(0);
+				this.values.Clear();
+				for(int i = 0; i < 360; i++)
+				{
+					this.values.Enqueue(0);
+				}
 			}
 		}
 
 		/// <summary>
 		/// Only interrupts the renderer thread. Interrupt takes effect at its Thread.Sleep, where
-		/// the resulting exception is caught and the loop carries on.
+		/// the renderer ends, as it does when the view is disposed.
 		/// </summary>
 		~AwarenessView()
 		{
@@ -516,6 +519,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 							}
 						}
 						graph.DrawEllipse(penBlack, 0, 0, size*2, size*2);
+						graph.Dispose();
 
 						// buffer is swapped only after drawing is complete, so Paint never sees a
 						// half-drawn image.
@@ -524,6 +528,10 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 						this.newValue = false;
 					}
 					Thread.Sleep(100);
+				}
+				catch(ThreadInterruptedException)
+				{
+					return;
 				}
 				catch(Exception e)
 				{
@@ -718,6 +726,12 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			if( disposing && components != null )
 			{
 				components.Dispose();
+			}
+			if( disposing )
+			{
+				this.subscription.Dispose();
+				if (this.renderer != null)
+					this.renderer.Interrupt();
 			}
 			base.Dispose( disposing );
 		}

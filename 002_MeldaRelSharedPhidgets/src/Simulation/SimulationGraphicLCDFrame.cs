@@ -312,6 +312,7 @@ namespace MeldaRel.SharedPhidgets.Simulation {
                         inverseTransitionOffset, 0,
                         transitionOffset, transitionImage.Height, GraphicsUnit.Pixel, imageAttributes);
                 }
+                g.Dispose();
             } catch (Exception e) {
                 Console.WriteLine(e.StackTrace.ToString());
             }
@@ -342,11 +343,15 @@ namespace MeldaRel.SharedPhidgets.Simulation {
         }
 
         private void ThreadTransitionEnd() {
-            if (this.InvokeRequired) {
-                ThreadTransitionEndCallback d = new ThreadTransitionEndCallback(ThreadTransitionEndUnsafe);
-                this.Invoke(d, new object[] { });
-            } else {
-                ThreadTransitionEndUnsafe();
+            try {
+                if (this.InvokeRequired) {
+                    ThreadTransitionEndCallback d = new ThreadTransitionEndCallback(ThreadTransitionEndUnsafe);
+                    this.Invoke(d, new object[] { });
+                } else {
+                    ThreadTransitionEndUnsafe();
+                }
+            } catch (Exception e) {
+                Console.WriteLine(e.StackTrace.ToString());
             }
         }
 
@@ -355,11 +360,15 @@ namespace MeldaRel.SharedPhidgets.Simulation {
         }
 
         private void InvalidateDisplaySafe() {
-            if (this.InvokeRequired) {
-                InvalidateDisplayCallback d = new InvalidateDisplayCallback(InvalidateDisplay);
-                this.Invoke(d, new object[] { });
-            } else {
-                InvalidateDisplay();
+            try {
+                if (this.InvokeRequired) {
+                    InvalidateDisplayCallback d = new InvalidateDisplayCallback(InvalidateDisplay);
+                    this.Invoke(d, new object[] { });
+                } else {
+                    InvalidateDisplay();
+                }
+            } catch (Exception e) {
+                Console.WriteLine(e.StackTrace.ToString());
             }
         }
 

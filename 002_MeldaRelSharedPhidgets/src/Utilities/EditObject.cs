@@ -45,7 +45,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
                 return pictureBoxDragDrop.Image as Bitmap;
             else if (radioButtonInteger.Checked)
                 // Take care! int are convert with decimal values from widget => limits are not MaxValue and MinValue!
-                return numericUpDown.Value;
+                return (int)numericUpDown.Value;
             else if (radioButtonDouble.Checked)
             {
                 double result;
@@ -84,9 +84,8 @@ namespace MeldaRel.SharedPhidgets.Utilities
             {
                 radioButtonInteger.Checked = true;
                 groupBoxInteger.Visible = true;
-                // NumericUpDown stores a decimal, so GetObject hands back a decimal for this type,
-                // not an int. Any int fits because the constructor widened the range to the full
-                // int span.
+                // NumericUpDown stores a decimal, which GetObject turns back into an int. Any int
+                // fits because the constructor widened the range to the full int span.
                 numericUpDown.Value = (int)toChange;
             }
             else if (type == typeof(double))

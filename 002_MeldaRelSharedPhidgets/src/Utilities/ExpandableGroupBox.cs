@@ -138,22 +138,22 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			{
 				if(useCollapseMode){
 					if(value != collapsed){
-						// fullSize is captured only in HandleResize while not collapsed. Setting
-						// collapsed first keeps the collapsed height from being saved as the full
-						// size.
+						// fullSize is captured in HandleResize while not collapsed, and on
+						// collapsing. Setting collapsed first keeps the collapsed height from being
+						// saved as the full size.
 						collapsed = value;
 						if (!value) 
 						{
-							// If the box has never painted expanded, fullSize is still Size.Empty
-							// here.
 							this.Size = fullSize;
 							if (controlParent && this.Parent != null) 
 							{
-								this.Parent.Size = fullSize;
+								this.Parent.Height = fullSize.Height;
 							}
 						} 
 						else 
 						{
+							// The size it collapses from is the expanded one, painted or not.
+							fullSize = this.Size;
 							resizingFromCollapse = true;
 							this.Height = collapsedHeight;
 							resizingFromCollapse = false;
@@ -207,10 +207,11 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			}
 			set 
 			{
-				useCollapseMode = value;
+				// A collapsed box is expanded while the mode still allows it.
 				if(collapsed){
 					ToggleCollapsed();
 				}					
+				useCollapseMode = value;
 				UpdateButtonLocations();
 			}
 		}
@@ -278,7 +279,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 					if(menuRect.Contains(e.Location)){						
 						contextMenuStrip.Show(this, e.Location, ToolStripDropDownDirection.BelowRight);
 					}
-					else{
+					else if(!useCollapseMode || toggleRect.Contains(e.Location)){
 						base.OnMouseUp(e);	
 					}
 				}
@@ -314,6 +315,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 					Cursor = Cursors.Default;
 				}
 			}			
+			base.OnMouseDown(e);
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)
@@ -344,6 +346,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 			}
 			int bottomAreaHeight = 9;
 			resizeRect = new Rectangle(0, this.Height - bottomAreaHeight, this.Width, bottomAreaHeight);
+			base.OnMouseMove(e);
 		}
 
 

@@ -163,7 +163,7 @@ namespace ZedGraph
 
 			// CurveList[0] is used by default, because the user may have overridden normal CurveList[index]
 			// ordering, by setting Axis.ScaleOrdinalMap
-			if ( pane.CurveList.Count > 0 && pane.CurveList[0].Points.Count > pointIndex )
+			if ( pane.CurveList.Count > 0 && pointIndex >= 0 && pane.CurveList[0].Points.Count > pointIndex )
 			{
 				// found a curve
 				temp = pane.CurveList[0].Points[pointIndex].X;
