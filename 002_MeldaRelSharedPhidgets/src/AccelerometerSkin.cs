@@ -66,6 +66,11 @@ namespace MeldaRel.SharedPhidgets {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing) {
+                Accelerometer = null;
+                brushCircle.Dispose();
+                brushDot.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -478,11 +483,13 @@ namespace MeldaRel.SharedPhidgets {
                         currentX = accelerometer.Axes[0].Acceleration;
                         this.labelAxis1.Text = currentX.ToString();
                         // Setting Value raises ValueChanged, which writes the sensitivity back to
-                        // the device. NumericUpDown throws if the value lies outside 0 to 0.9.
+                        // the device. A value outside 0 to 0.9 is not shown, and the row stays.
                         this.numericUpDownAxis1.Value = (decimal)accelerometer.Axes[0].Sensitivity;
                     }
                 }
                 catch (NullReferenceException) {
+                }
+                catch (ArgumentOutOfRangeException) {
                 }
                 this.labelAxis1.Visible = true;
                 this.labelAxisInfo1.Visible = true;
@@ -498,6 +505,8 @@ namespace MeldaRel.SharedPhidgets {
                 }
                 catch (NullReferenceException) {
                 }
+                catch (ArgumentOutOfRangeException) {
+                }
                 this.labelAxis2.Visible = true;
                 this.labelAxisInfo2.Visible = true;
                 this.numericUpDownAxis2.Visible = true;
@@ -511,6 +520,8 @@ namespace MeldaRel.SharedPhidgets {
                     }
                 }
                 catch (NullReferenceException) {
+                }
+                catch (ArgumentOutOfRangeException) {
                 }
                 this.labelAxis3.Visible = true;
                 this.labelAxisInfo3.Visible = true;

@@ -464,6 +464,8 @@ namespace MeldaRel.SharedPhidgets
             {
                 components.Dispose();
             }
+            if (disposing)
+                Accelerometer = null;
             base.Dispose(disposing);
         }
 

@@ -83,6 +83,7 @@ namespace MeldaRel.SharedPhidgets
         {
             if (disposing)
             {
+                InterfaceKit = null;
                 if (components != null) 
                 {
                     // components owns changeSensorColorTimer and toolTip1, so disposing it stops
@@ -357,6 +358,9 @@ namespace MeldaRel.SharedPhidgets
                         ik_Attach(ik, EventArgs.Empty);
                     }
                 }
+                // No kit, or one not attached, shows the detached look.
+                if (null == ik || !ik.Attached)
+                    DetachInitialize();
 
                 // resize the panel only when done
                 this.inputsPanel.ResumeLayout(true);

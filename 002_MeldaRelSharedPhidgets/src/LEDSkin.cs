@@ -113,6 +113,8 @@ namespace MeldaRel.SharedPhidgets {
 			if(disposing && components != null) {
 				components.Dispose();
 			}
+			if(disposing)
+				LED = null;
 			base.Dispose(disposing);
 		}
 

@@ -82,6 +82,7 @@ namespace MeldaRel.SharedPhidgets
 				{
 					components.Dispose();
 				}
+				RFID = null;
 			}
 			base.Dispose( disposing );
 		}

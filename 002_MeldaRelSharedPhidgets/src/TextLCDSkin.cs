@@ -451,6 +451,9 @@ namespace MeldaRel.SharedPhidgets
 						textlcd_Attach(textlcd, EventArgs.Empty);
 					}
 				}
+				// No display, or one not attached, leaves the panels disabled.
+				if (null == textlcd || !textlcd.Attached)
+					DetachExecute();
 			}
 		}
 

@@ -726,9 +726,9 @@ namespace MeldaRel.SharedPhidgets
 			else
 			{
 				panelNA.Visible = false;
-				labelPhidgetText.Visible = true;
+				labelPhidgetText.Visible = this.displayInfoTextVar;
 				panelPhidgetSkin.Visible = true;
-				groupBox2.Visible = true;
+				groupBox2.Visible = this.displayImageVar;
 			}
 		}
 

@@ -502,6 +502,7 @@ namespace MeldaRel.SharedPhidgets.Simulation
                             // separate from the object held in the notification.
                             Image currentImage = new Bitmap((Bitmap) e.Value);
                             DisplayImage(currentImage, currentTransition);
+                            currentImage.Dispose();
                             // The original notified value, not the resized copy, is published
                             // back.
                             baseComponent.NotifySharedDictionary("image", (Bitmap) e.Value);
@@ -598,6 +599,9 @@ namespace MeldaRel.SharedPhidgets.Simulation
           
             graphics.FillRectangle(blackBrush, imageSize);
             graphics.DrawString(text, f, Brushes.White, imageSize, sf);
+            graphics.Dispose();
+            f.Dispose();
+            sf.Dispose();
 
             return image;
         }
@@ -812,9 +816,13 @@ namespace MeldaRel.SharedPhidgets.Simulation
             }
             catch (ObjectDisposedException)
             {
-                // The replacement window is shown even if SilentAttach is set.
+                // The replacement window is hidden again when attaching silently, as above.
                 externalWindow = new SimulationGraphicLCDFrame();
                 externalWindow.Show();
+                if (silentAttach)
+                {
+                    externalWindow.Hide();
+                }
                 externalWindow.Text = windowText;
             }
         }

@@ -523,6 +523,11 @@ namespace MeldaRel.SharedPhidgets.Utilities
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                subscription.Dispose();
+                BaseComponent = null;
+            }
             base.Dispose(disposing);
         }
 

@@ -32,6 +32,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 				{
 					components.Dispose();
 				}
+				RFID = null;
 			}
 			base.Dispose( disposing );
 		}
