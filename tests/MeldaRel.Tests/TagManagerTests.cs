@@ -51,6 +51,15 @@ namespace MeldaRel.Tests
 				Assert.Contains(Shared.Field<XMLPersistence>(form, "xmlPersistence"), form.Controls.Cast<Control>());
 				Assert.Equal("Demo configurations", Shared.Field<Button>(form, "buttonDemos").Text);
 			}
+			// A narrow header shows the connection by colour alone.
+			using (Form form = new Form())
+			{
+				ConnectionManagerSkinTiny narrow = new ConnectionManagerSkinTiny();
+				narrow.Width = 100;
+				form.Controls.Add(narrow);
+				form.Show();
+				Assert.Equal(Constants.COLOR_GREEN, Shared.Field<Label>(narrow, "labelStatus").BackColor);
+			}
 			// Closed, its connection controls no longer hang on the shared dictionary.
 			ConnectionManagerSkin skin = Shared.Field<ConnectionManagerDialog>(tiny, "dialog").ConnectionManagerSkin;
 			foreach (string name in new[] { "Opened", "Closed" })
