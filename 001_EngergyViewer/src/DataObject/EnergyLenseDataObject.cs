@@ -105,7 +105,7 @@ namespace EngergyViewer.DataObject
                      DataSet lastPointer = MySqlDBUtil.ExecuteQuery("select wattage  from applianceview where applianceid = " + applianceid.ToString() + " and  datetimeid = " + lastIndex.ToString());
                      if (lastPointer.Tables[0].Rows.Count != 0)
                      {
-                         totalTime += float.Parse((DateTime.Parse(query.Tables[0].Rows[0][2].ToString()) - toCurr).TotalSeconds.ToString());
+                         totalTime += (float)(DateTime.Parse(query.Tables[0].Rows[0][2].ToString()) - toCurr).TotalSeconds;
                          totalWattageTime = totalTime * float.Parse(lastPointer.Tables[0].Rows[0][0].ToString());
                      }
                      }
@@ -119,7 +119,7 @@ namespace EngergyViewer.DataObject
                      // to now.
                      if (int.Parse(record[1].ToString()) == -1)
                      {
-                         float duration =float.Parse((DateTime.Now - DateTime.Parse(record[2].ToString())).TotalSeconds.ToString());
+                         float duration =(float)(DateTime.Now - DateTime.Parse(record[2].ToString())).TotalSeconds;
                          totalTime += duration;
                         
                          
@@ -151,7 +151,7 @@ namespace EngergyViewer.DataObject
                  // Truncates to one decimal rather than rounding: 12.37 becomes 12.3, and -1.25
                  // becomes -1.2.
                  int wattageInt = (int)(wattage * 10);
-                 return (((float)wattageInt)*1.0f)/10.0f;
+                 return wattageInt / 10.0f;
              }
          }
 
@@ -166,7 +166,7 @@ namespace EngergyViewer.DataObject
              get {
                  // Truncates to two decimals rather than rounding.
                  int tmp = (int)(totalKWh_CO2_Cost_EfficencyValue*100);
-                 return (((float)tmp) * 1.0f) / 100.0f;
+                 return tmp / 100.0f;
              }
          }
 
@@ -176,7 +176,7 @@ namespace EngergyViewer.DataObject
              get
              {
                  int tmp = (int)(ratioForKWH * 100);
-                 return (((float)tmp) * 1.0f) / 100.0f;
+                 return tmp / 100.0f;
              }
          }
       
@@ -219,7 +219,7 @@ namespace EngergyViewer.DataObject
                  throw (new Exception("Empty DataSet"));
              }
 
-             double totalKWH = 0;
+             double baselineKWH = 0;
              double totalKWHCal = 0;
              int totalDays=0;
 
@@ -232,10 +232,10 @@ namespace EngergyViewer.DataObject
 
               // The baseline counts the whole day at the on-state wattage, in kWh like the daily
               // totals: W * 24 h * days / 1000.
-              totalKWH = averageWattageWhenON * 24 * totalDays / 1000.0;
+              baselineKWH = averageWattageWhenON * 24 * totalDays / 1000.0;
               
               // The ratio is zero when averageWattageWhenON is zero, since there is no baseline.
-              ratioForKWH = totalKWH == 0 ? 0 : (float)(totalKWHCal / totalKWH);
+              ratioForKWH = baselineKWH == 0 ? 0 : (float)(totalKWHCal / baselineKWH);
 
               totalKWh_CO2_Cost_EfficencyValue = totalKWHCal;
            
@@ -270,7 +270,7 @@ namespace EngergyViewer.DataObject
                  throw (new Exception("Empty DataSet"));
              }
 
-             double totalCost = 0;
+             double baselineKWH = 0;
              double totalQuery = 0; 
              double totalKWH=0;
              int totalDays = 0;
@@ -282,11 +282,10 @@ namespace EngergyViewer.DataObject
                  totalDays++;
              }
 
-             // This has the same full-day baseline in kWh as UpdateTotalKWHByNumberOfDate, despite
-             // the name.
-             totalCost = averageWattageWhenON * 24 * totalDays / 1000.0;
+             // This has the same full-day baseline in kWh as UpdateTotalKWHByNumberOfDate.
+             baselineKWH = averageWattageWhenON * 24 * totalDays / 1000.0;
 
-             ratioForKWH = totalCost == 0 ? 0 : (float)(totalKWH / totalCost);
+             ratioForKWH = baselineKWH == 0 ? 0 : (float)(totalKWH / baselineKWH);
 
              if (mode == Dial.KWH_MODE)
                  totalKWh_CO2_Cost_EfficencyValue = totalKWH;
