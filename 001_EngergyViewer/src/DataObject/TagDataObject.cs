@@ -142,20 +142,20 @@ namespace EngergyViewer.DataObject
                 "' and timestamp <'" + _endDate.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.DateTimeFormatInfo.InvariantInfo) + "'");
             if (ds.Tables[0].Rows.Count == 0) return -1;
             float totalTime = 0;
-            float totalKWH = 0;
+            float totalWattageTime = 0;
             if(date < DateTime.Parse(ds.Tables[0].Rows[0][2].ToString()))
             {
-                int appIDofPreviousDataPoint = int.Parse(ds.Tables[0].Rows[0][3].ToString()) - 1;
-                if(appIDofPreviousDataPoint >0)
+                int datetimeIDofPreviousDataPoint = int.Parse(ds.Tables[0].Rows[0][3].ToString()) - 1;
+                if(datetimeIDofPreviousDataPoint >0)
                 {
                     DataSet dataSet = MySqlDBUtil.ExecuteQuery("select wattage " +
                         " from applianceview " +
                         "where applianceid = " + applianceID + "" +
-                        " and  datetimeid = " + appIDofPreviousDataPoint );
+                        " and  datetimeid = " + datetimeIDofPreviousDataPoint );
                     if(dataSet.Tables[0].Rows.Count != 0)
                     {
                         totalTime +=(float) (DateTime.Parse(ds.Tables[0].Rows[0][2].ToString()) - date).TotalSeconds;
-                        totalKWH = totalTime * float.Parse(dataSet.Tables[0].Rows[0][0].ToString());       
+                        totalWattageTime = totalTime * float.Parse(dataSet.Tables[0].Rows[0][0].ToString());       
                     }
                 }
             }
@@ -166,15 +166,15 @@ namespace EngergyViewer.DataObject
                 {
                     float timeSpan =(float)(DateTime.Now - DateTime.Parse(dr[2].ToString())).TotalSeconds;
                     totalTime += timeSpan;
-                    totalKWH += timeSpan * float.Parse(dr[0].ToString());
+                    totalWattageTime += timeSpan * float.Parse(dr[0].ToString());
                 }
                 else
                 {
-                    totalKWH += float.Parse(dr[0].ToString()) * float.Parse(dr[1].ToString());
+                    totalWattageTime += float.Parse(dr[0].ToString()) * float.Parse(dr[1].ToString());
                     totalTime += float.Parse(dr[1].ToString());
                 }
             }
-            return totalKWH / totalTime;
+            return totalWattageTime / totalTime;
 
         }
         public List<DateTime> GetAvailableDatesWithinOneMonth(DateTime startingTime, DateTime endingTime)

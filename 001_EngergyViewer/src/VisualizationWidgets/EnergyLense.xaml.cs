@@ -39,13 +39,13 @@ namespace EngergyViewer.VisualizationWidgets
 
         //Communication hotpoint to the main window
         Window1 mainWindow; // visualizing data to the insight panel in the main window
-        private InterfaceKit slider;
+        private InterfaceKit kit;
         private int ToolKitID;
 
         // Lens Location
         double centerX;
         double centerY;
-        System.Timers.Timer t;
+        System.Timers.Timer refreshTimer;
         #endregion
         #region Constructor
         /// <summary>
@@ -64,16 +64,16 @@ namespace EngergyViewer.VisualizationWidgets
             this.mainWindow = window;
             this.distance = distance;
             this.lenseObject = new EnergyLenseDataObject(ARTKID);
-            this.slider = kit;
+            this.kit = kit;
             this.currentDistanceStatus = Distance.EMPTY_STATUS;
             this.sliderValue = sliderValue;
             this.dialValue = rotationSensorValue;
             this.CurrentPhidgetStatus = -1;
             this.currentDialStatus = -1;
-            this.t = new System.Timers.Timer(3000);
-            this.t.Elapsed += new ElapsedEventHandler(RefreshTimeOut);
-            this.t.AutoReset = true;
-            this.t.Enabled = true;
+            this.refreshTimer = new System.Timers.Timer(3000);
+            this.refreshTimer.Elapsed += new ElapsedEventHandler(RefreshTimeOut);
+            this.refreshTimer.AutoReset = true;
+            this.refreshTimer.Enabled = true;
 
             //Animation
             this.anmi = new DoubleAnimation();
@@ -83,8 +83,8 @@ namespace EngergyViewer.VisualizationWidgets
 
         public void Dispose()
         {
-            if (t != null)
-                t.Dispose();
+            if (refreshTimer != null)
+                refreshTimer.Dispose();
         }
 
         private void EnergyLense_Loaded(object sender, RoutedEventArgs e)

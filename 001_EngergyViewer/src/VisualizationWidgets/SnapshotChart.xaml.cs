@@ -186,10 +186,10 @@ namespace EngergyViewer.VisualizationWidgets
                     // of a slope between readings.
                     if (earlierWattage != -1)
                     {
-                        Visifire.Charts.DataPoint tmpt = new Visifire.Charts.DataPoint();
-                        tmpt.XValue = DateTime.Parse(record[1].ToString());
-                        tmpt.YValue = earlierWattage;
-                        dataSeries.DataPoints.Add(tmpt);
+                        Visifire.Charts.DataPoint stepPoint = new Visifire.Charts.DataPoint();
+                        stepPoint.XValue = DateTime.Parse(record[1].ToString());
+                        stepPoint.YValue = earlierWattage;
+                        dataSeries.DataPoints.Add(stepPoint);
                     }
 
                     Visifire.Charts.DataPoint dataPoint = new Visifire.Charts.DataPoint();
@@ -210,20 +210,20 @@ namespace EngergyViewer.VisualizationWidgets
                 chart.Series.Add(dataSeries);
 
                 // The two average points go at endDate and beginDate, so they draw one flat line
-                // across the span; the names are swapped against their positions.
-                Visifire.Charts.DataPoint aveTimeBegin = new Visifire.Charts.DataPoint();
-                float ave = parentTag.GetAverageWattageForOneDay(date);
-                aveTimeBegin.YValue = ave;
-                aveTimeBegin.XValue = endDate;
-
+                // across the span.
                 Visifire.Charts.DataPoint aveTimeEnd = new Visifire.Charts.DataPoint();
+                float ave = parentTag.GetAverageWattageForOneDay(date);
                 aveTimeEnd.YValue = ave;
-                aveTimeEnd.XValue = beginDate;
+                aveTimeEnd.XValue = endDate;
+
+                Visifire.Charts.DataPoint aveTimeBegin = new Visifire.Charts.DataPoint();
+                aveTimeBegin.YValue = ave;
+                aveTimeBegin.XValue = beginDate;
 
                 aveDataSeries.XValueType = dataSeries.XValueType;
 
-                aveDataSeries.DataPoints.Add(aveTimeBegin);
                 aveDataSeries.DataPoints.Add(aveTimeEnd);
+                aveDataSeries.DataPoints.Add(aveTimeBegin);
 
                 aveDataSeries.LegendText = "Average Wattage";
                 aveDataSeries.FontSize = 15;

@@ -59,7 +59,7 @@ namespace EngergyViewer.VisualizationWidgets
         }
 
 
-        private void button2_Click(object sender, RoutedEventArgs e)
+        private void Calendar_Close_Click(object sender, RoutedEventArgs e)
         {
       
             calenderBorder.Visibility = Visibility.Hidden;

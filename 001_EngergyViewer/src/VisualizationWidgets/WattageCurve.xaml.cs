@@ -267,19 +267,19 @@ namespace EngergyViewer.VisualizationWidgets
             // adjusted above.
             if (phidgetStatus != SliderInterval.CURRENT)
             {
-                DataPoint avgFrompoint = new DataPoint();
-                avgFrompoint.YValue = lenseData.Wattage;
-                avgFrompoint.XValue = currentTime;
+                DataPoint avgToPoint = new DataPoint();
+                avgToPoint.YValue = lenseData.Wattage;
+                avgToPoint.XValue = currentTime;
 
 
-                DataPoint avgTopoint = new DataPoint();
-                avgTopoint.YValue = lenseData.Wattage;
-                avgTopoint.XValue = fromTime;
+                DataPoint avgFromPoint = new DataPoint();
+                avgFromPoint.YValue = lenseData.Wattage;
+                avgFromPoint.XValue = fromTime;
 
                 // Matches the main series so both plot against the same kind of X values.
                 avgDataSeries.XValueType = currentDataSeries.XValueType;
-                avgDataSeries.DataPoints.Add(avgFrompoint);
-                avgDataSeries.DataPoints.Add(avgTopoint);
+                avgDataSeries.DataPoints.Add(avgToPoint);
+                avgDataSeries.DataPoints.Add(avgFromPoint);
 
                 avgDataSeries.LegendText = "Average Wattage";
                 chart.Series.Add(avgDataSeries);
@@ -340,9 +340,6 @@ namespace EngergyViewer.VisualizationWidgets
 
             Axis XAxis = new Axis();
             XAxis.AxisLabels.FontSize = 6;
-
-            DateTime currentTime = DateTime.Today;
-            DateTime fromTime = DateTime.Today - new TimeSpan(7, 0, 0, 0);
 
             XAxis.IntervalType = IntervalTypes.Days;
             XAxis.Interval = 1;
@@ -406,7 +403,7 @@ namespace EngergyViewer.VisualizationWidgets
         private float ConvertToPointTwo(float origin)
         {
             // Math.Round rounds midpoints to even by default, so 0.125 becomes 0.12, not 0.13.
-            return (float)Math.Round((double)origin, 2);
+            return (float)Math.Round(origin, 2);
 
         }
 	}
