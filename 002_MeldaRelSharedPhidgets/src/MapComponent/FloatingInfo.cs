@@ -97,7 +97,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
             this.buttonSkin.Text = "Inter-\r\nface";
             this.buttonSkin.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.buttonSkin.UseVisualStyleBackColor = false;
-            this.buttonSkin.Click += new System.EventHandler(this.button1_Click);
+            this.buttonSkin.Click += new System.EventHandler(this.buttonSkin_Click);
             // 
             // imageListButtons
             // 
@@ -274,7 +274,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
         /// <summary>
         /// Handler for the Interface button.
         /// </summary>
-        private void button1_Click(object sender, System.EventArgs e)
+        private void buttonSkin_Click(object sender, System.EventArgs e)
         {
             if (parent != null)
             {
