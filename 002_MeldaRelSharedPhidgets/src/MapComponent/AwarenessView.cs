@@ -139,20 +139,20 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			// alpha 127.5, truncated to 127. Only indexes 0..30 of the 40 are filled.
 			for(int i = 0; i <= 30; i++)
 			{
-				double color = 255 * (1 - (double)i / 30);
-				if(color < 0) color = 0;
-				else if(color > 255) color = 255;
-                pens[i] = new Pen(Color.FromArgb((int)color, 255, 255, 255), 2);
+				double alpha = 255 * (1 - (double)i / 30);
+				if(alpha < 0) alpha = 0;
+				else if(alpha > 255) alpha = 255;
+                pens[i] = new Pen(Color.FromArgb((int)alpha, 255, 255, 255), 2);
             }
 
 			// pens360[0..90] fade from alpha 255 to 0 in the same way. Indexes 91..99 stay null
 			// and are never read, because the renderer caps the index at 90.
 			for(int i = 0; i <= 90; i++)
             {
-				double color = 255 * (1 - (double)i / 90);
-				if(color < 0) color = 0;
-				else if(color > 255) color = 255;
-                pens360[i] = new Pen(Color.FromArgb((int)color, 255, 255, 255), 1);
+				double alpha = 255 * (1 - (double)i / 90);
+				if(alpha < 0) alpha = 0;
+				else if(alpha > 255) alpha = 255;
+                pens360[i] = new Pen(Color.FromArgb((int)alpha, 255, 255, 255), 1);
 			}
 
 			// There are 61 angles 6° apart, starting at -90° so that index 0 (and 60) points
@@ -371,13 +371,13 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 				{
 					if(this.newValue && this.visible)
 					{						
-						int center_x = (int)(this.Width / 2);
-						int center_y = (int)(this.Height / 2);
+						int center_x = this.Width / 2;
+						int center_y = this.Height / 2;
 						// size is half the width, so the outer ring sits `border` pixels inside
 						// the edge. For example, 110 wide with border 15 gives a radius of 40.
-						int size = (int)(this.Width / 2);
+						int size = this.Width / 2;
 						double radius = size - border;
-						double radius2 = size - (border * 2);
+						double innerRadius = size - (border * 2);
 						// A value of 1000 draws a spoke exactly `border` pixels long, so spokes
 						// never go past the outer edge. For example, 500 gives 7.5 px.
 						double max = this.border;
@@ -391,14 +391,13 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 						graph.FillEllipse(brushBlackTransparent, (int)(center_x - radius), (int)(center_y - radius), (int)(radius * 2), (int)(radius * 2));
 
 						int count = 0;
-						int speedtest = 0;
 
 						object[] valArray;
 						// ToArray is taken under the SyncRoot so the tick cannot enqueue or
 						// dequeue mid-copy.
 						lock(this.values.SyncRoot)
 						{
-							valArray = (object[])this.values.ToArray();
+							valArray = this.values.ToArray();
 						}
 						if(this.manualRendering != ManualRendering.Tiny)
 						{
@@ -431,8 +430,8 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 								else pen = pens360[0];
 
                                 graph.DrawLine(pen,
-                                    (float)(degreeCosinus360[360 - count] * radius2 + center_x), (float)(degreeSinus360[360 - count] * radius2 + center_y), 
-                                    (float)(degreeCosinus360[360 - count] * radius2 + degreeCosinus360[360 - count] * length + center_x), (float)(degreeSinus360[360 - count] * radius2 + degreeSinus360[360 - count] * length + center_y)
+                                    (float)(degreeCosinus360[360 - count] * innerRadius + center_x), (float)(degreeSinus360[360 - count] * innerRadius + center_y), 
+                                    (float)(degreeCosinus360[360 - count] * innerRadius + degreeCosinus360[360 - count] * length + center_x), (float)(degreeSinus360[360 - count] * innerRadius + degreeSinus360[360 - count] * length + center_y)
 									);
 								count++; 
 							}
@@ -447,10 +446,9 @@ namespace MeldaRel.SharedPhidgets.MapComponent
                             // The label disc fills the space inside both rings. For example, 110 -
                             // 60 gives a 50 px disc whose text is split into thirds for the
                             // letter, label and serial.
-                            int size2 = this.Width - 4 * this.border;
-                            int size3 = size2;
-                            Rectangle rect = new Rectangle(new Point(this.Width / 2 - size3 / 2, this.border*2), new Size(size3, size3));
-							Rectangle stringRect = new Rectangle(new Point(this.Width / 2 - size3 / 2, this.border*2), new Size(size3, size3/3));
+                            int discSize = this.Width - 4 * this.border;
+                            Rectangle rect = new Rectangle(new Point(this.Width / 2 - discSize / 2, this.border*2), new Size(discSize, discSize));
+							Rectangle stringRect = new Rectangle(new Point(this.Width / 2 - discSize / 2, this.border*2), new Size(discSize, discSize/3));
 							stringRect.Y = stringRect.Y + 5;
 							if(this.attached)
 							{
@@ -464,17 +462,17 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 							if(this.attached)
 							{
 								graph.DrawString(this.idLetter, fontArialBold, brushBlack, stringRect, stringFormat);
-								stringRect.Y = (int)(this.border*2 + size3 / 3d)+3;
+								stringRect.Y = (int)(this.border*2 + discSize / 3d)+3;
 								graph.DrawString(this.idLabel, fontArialSmall, brushBlack, stringRect, stringFormat);
-								stringRect.Y = (int)(this.border*2 + (size3 / 3d)*2)-2;
+								stringRect.Y = (int)(this.border*2 + (discSize / 3d)*2)-2;
 								graph.DrawString(this.idSerial, fontArialSmall, brushBlack, stringRect, stringFormat);
 							}
 							else
 							{
 								graph.DrawString(this.idLetter, fontArialBold, brushWhite, stringRect, stringFormat);
-								stringRect.Y = (int)(this.border*2 + size3 / 3d)+3;
+								stringRect.Y = (int)(this.border*2 + discSize / 3d)+3;
 								graph.DrawString(this.idLabel, fontArialSmall, brushWhite, stringRect, stringFormat);
-								stringRect.Y = (int)(this.border*2 + (size3 / 3d)*2)-2;
+								stringRect.Y = (int)(this.border*2 + (discSize / 3d)*2)-2;
 								graph.DrawString(this.idSerial, fontArialSmall, brushWhite, stringRect, stringFormat);
 							}
 						}
@@ -485,15 +483,14 @@ namespace MeldaRel.SharedPhidgets.MapComponent
                                 graph.FillEllipse(brushBlackTransparent2, 0, 0, this.Width, this.Height);
                             }
 
-                            int size2 = this.Width - this.border * 2;
-                            int size3 = size2;
-							Rectangle rect = new Rectangle(new Point(this.Width/2 - size3/2, this.border), new Size(size3, size3));
+                            int discSize = this.Width - this.border * 2;
+							Rectangle rect = new Rectangle(new Point(this.Width/2 - discSize/2, this.border), new Size(discSize, discSize));
 							if(this.manualRendering == ManualRendering.Tiny)
 							{
                                 // In Tiny mode a fixed 20 px disc is placed at (5,5), ignoring the
                                 // border, so it fits the 30 px control.
-                                int size4 = 20;
-                                rect = new Rectangle(new Point(5, 5), new Size(size4, size4));
+                                int tinyDiscSize = 20;
+                                rect = new Rectangle(new Point(5, 5), new Size(tinyDiscSize, tinyDiscSize));
 							}
 							else
 							{
