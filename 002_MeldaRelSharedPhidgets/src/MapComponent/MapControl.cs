@@ -491,12 +491,12 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 					ExecuteScriptSafe(RemovePushpinScript, "/appliances/"+Util.GetElementFromPath(e.Path, 2));
 					return;
 				}
-				GeoLocation g = new GeoLocation();
+				GeoLocation geoLocation = new GeoLocation();
 				// The value is cast with "as", so a non-string value reaches Deserialize as null.
-				g.Deserialize(e.Value as string);
+				geoLocation.Deserialize(e.Value as string);
 				// The pushpin ID is rebuilt as "/appliances/<guid>". MouseOverEvent later relies
 				// on this prefix to recognise appliances.
-				AddAppliancePushpinSafe("/appliances/"+Util.GetElementFromPath(e.Path, 2), Util.GetElementFromPath(e.Path, 2).ToString(), g.Latitude, g.Longitude);
+				AddAppliancePushpinSafe("/appliances/"+Util.GetElementFromPath(e.Path, 2), Util.GetElementFromPath(e.Path, 2), geoLocation.Latitude, geoLocation.Longitude);
 
 				RedrawCurrentAppliance();
 			}
@@ -515,9 +515,9 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 					ExecuteScriptSafe(RemovePushpinScript, Util.GetDevicePathFromPath(e.Path));
 					return;
 				}
-				GeoLocation g = new GeoLocation();
-				g.Deserialize(e.Value as string);
-				AddComponentPushpinSafe(Util.GetDevicePathFromPath(e.Path), Util.GetTypeFromPath(e.Path), g.Latitude, g.Longitude);
+				GeoLocation geoLocation = new GeoLocation();
+				geoLocation.Deserialize(e.Value as string);
+				AddComponentPushpinSafe(Util.GetDevicePathFromPath(e.Path), Util.GetTypeFromPath(e.Path), geoLocation.Latitude, geoLocation.Longitude);
 
 				RedrawCurrentAppliance();
 			}
@@ -999,8 +999,7 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 		{
 			// The combo box text is passed through as is, so free-typed text is used as the preset
 			// name.
-			string viewName = comboBox.Text;
-			SetPresetView(viewName);
+			SetPresetView(comboBox.Text);
 		}
 
 		/// <summary>
@@ -1145,9 +1144,9 @@ namespace MeldaRel.SharedPhidgets.MapComponent
 			string location = sharedDictionary[Constants.SHAREDDICTIONARY_ROOT_APPLIANCES+guid+"/geolocation"] as string;
 			if(location == null)
 				return;
-			GeoLocation g = new GeoLocation();
-			g.Deserialize(location);
-			AddAppliancePushpinSafe(Constants.SHAREDDICTIONARY_ROOT_APPLIANCES+guid, guid, g.Latitude, g.Longitude);
+			GeoLocation geoLocation = new GeoLocation();
+			geoLocation.Deserialize(location);
+			AddAppliancePushpinSafe(Constants.SHAREDDICTIONARY_ROOT_APPLIANCES+guid, guid, geoLocation.Latitude, geoLocation.Longitude);
 		}
 
 		private void AddRegionToMap(string id, string coordinates)
