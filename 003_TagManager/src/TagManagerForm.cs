@@ -117,7 +117,7 @@ namespace TagManager
 			this.rfid.OverrideDesignTimeLock = false;
 			this.rfid.PhidgetDevice = null;
 			this.rfid.UseDelayTime = false;
-			this.rfid.Tag += new MeldaRel.SharedPhidgets.RFIDTagEventHandler(this.rfid1_Tag);
+			this.rfid.Tag += new MeldaRel.SharedPhidgets.RFIDTagEventHandler(this.rfid_Tag);
 			// 
 			// tagManagerSkin
 			// 
@@ -169,7 +169,7 @@ namespace TagManager
 		/// Wired to rfid.Tag in InitializeComponent. Each scanned tag is pushed straight into the
 		/// skin, whose TagManager is left null there.
 		/// </summary>
-		private void rfid1_Tag(object sender, MeldaRel.SharedPhidgets.RFIDTagEventArgs e)
+		private void rfid_Tag(object sender, MeldaRel.SharedPhidgets.RFIDTagEventArgs e)
 		{
 			tagManagerSkin.SetTag(e.Tag);
 		}
