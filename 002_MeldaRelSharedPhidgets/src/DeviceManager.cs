@@ -145,29 +145,28 @@ namespace MeldaRel.SharedPhidgets
 
             char[] sep = new char[] { '/' };
             // A leading '/' yields an empty first item: "/sharedphidgets/A/B/attached" splits into
-            // 5 items, so item 2 is the class and item 3 the type.
+            // 5 items, so item 2 is the type and item 3 the serial.
             Array items = e.Path.Split(sep);
 
             if (items.Length < 5) // not a sharedphidgets deviceattributes path
                 return;
 
-            string clas = items.GetValue(2).ToString();
-            if (clas == "runtime") // skip 'sharedphidgets/runtime'
+            string type = items.GetValue(2).ToString();
+            if (type == "runtime") // skip 'sharedphidgets/runtime'
                 return;
 
-            string type = items.GetValue(3).ToString();
-            // Despite its name, this holds the fifth path segment, used as the attribute key
-            // ("attached", "error").
-            string serial = items.GetValue(4).ToString();
+            string serial = items.GetValue(3).ToString();
+            // The fifth path segment is the attribute key ("attached", "error").
+            string attribute = items.GetValue(4).ToString();
 
             // A Removed on the "attached" key detaches whatever the value is.
             if (e.Reason == SubscriptionNotification.Removed) { // scopes was modified under "../attached", so always should be False -> Detach device
-                if (serial == "attached") {
-                    DeviceDescription d = new DeviceDescription(clas, type);
+                if (attribute == "attached") {
+                    DeviceDescription d = new DeviceDescription(type, serial);
                     try {
                         // A device that was never tracked is tolerated; Detach is raised either
                         // way.
-                        this.Devices.Remove(clas, type);
+                        this.Devices.Remove(type, serial);
                     } catch (InvalidOperationException) {
                         // this device wasn't here before
                     }
@@ -180,10 +179,10 @@ namespace MeldaRel.SharedPhidgets
             if (e.Value == null) // remove in existing dict
                 return;
 
-            if (serial == "attached") {
+            if (attribute == "attached") {
                 // The value under "attached" must be a bool or the cast throws.
                 if ((bool)e.Value) {
-                    DeviceDescription d = new DeviceDescription(clas, type);
+                    DeviceDescription d = new DeviceDescription(type, serial);
                     try {
                         // A duplicate add is tolerated, and Attach fires again for a re-announced
                         // device.
@@ -193,15 +192,15 @@ namespace MeldaRel.SharedPhidgets
                     }
                     this.OnAttach(this, new DeviceManagerEventArgs(d));
                 } else {
-                    DeviceDescription d = new DeviceDescription(clas, type);
+                    DeviceDescription d = new DeviceDescription(type, serial);
                     try {
-                        this.Devices.Remove(clas, type);
+                        this.Devices.Remove(type, serial);
                     } catch (InvalidOperationException) {
                         // this device wasn't here before
                     }
                     this.OnDetach(this, new DeviceManagerEventArgs(d));
                 }
-            } else if (serial == "error") {
+            } else if (attribute == "error") {
             }
         }
 
@@ -221,14 +220,14 @@ namespace MeldaRel.SharedPhidgets
                 if (items.Length < 5) // not a sharedphidgets deviceattributes path
                     continue;
 
-                string clas = items.GetValue(2).ToString();
-                string type = items.GetValue(3).ToString();
-                string serial = items.GetValue(4).ToString();
+                string type = items.GetValue(2).ToString();
+                string serial = items.GetValue(3).ToString();
+                string attribute = items.GetValue(4).ToString();
 
                 // Only "attached" entries count here; other attribute keys are passed over.
-                if (serial == "attached") { // this is '/sharedphidgets/*/attached', coerce this to a bool and call it a day
+                if (attribute == "attached") { // this is '/sharedphidgets/*/attached', coerce this to a bool and call it a day
                     if ((bool)e.Value) {
-                        DeviceDescription d = new DeviceDescription(clas, type);
+                        DeviceDescription d = new DeviceDescription(type, serial);
                         try {
                             this.Devices.Add(d);
                         } catch (InvalidOperationException) {
@@ -238,9 +237,9 @@ namespace MeldaRel.SharedPhidgets
                             Attach(this, new DeviceManagerEventArgs(d));
                         }
                     } else {
-                        DeviceDescription d = new DeviceDescription(clas, type);
+                        DeviceDescription d = new DeviceDescription(type, serial);
                         try {
-                            this.Devices.Remove(clas, type);
+                            this.Devices.Remove(type, serial);
                         } catch (InvalidOperationException) {
                             // this device wasn't here before
                         }
