@@ -30,7 +30,7 @@ namespace MeldaRel.SharedPhidgets
         /// <summary>
         /// Event delegate for the InputChange event.
         /// </summary>
-        private BitStateChangeEventHandler bv;
+        private BitStateChangeEventHandler inputChange;
 
         private System.ComponentModel.IContainer components = null;
         #endregion
@@ -252,12 +252,12 @@ namespace MeldaRel.SharedPhidgets
             [MethodImpl(MethodImplOptions.Synchronized)]
             add 
             {
-                bv += value;
+                inputChange += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove 
             {
-                bv -= value;
+                inputChange -= value;
             }
         }
 
@@ -266,25 +266,25 @@ namespace MeldaRel.SharedPhidgets
         /// </summary>
         protected virtual void OnInputChange(BitStateChangeEventArgs e) 
         {
-            if (null != bv) 
+            if (null != inputChange) 
             {
                 // Each handler is called separately so that an exception in one handler does not
                 // stop the rest. A handler whose target is a control on another thread is
                 // marshalled with Invoke. Invoke is synchronous, so the notifying thread waits
                 // until that handler finishes.
-                Delegate[] l = bv.GetInvocationList();
-                for (int i=0; i < l.Length; i++) 
+                Delegate[] handlers = inputChange.GetInvocationList();
+                for (int i=0; i < handlers.Length; i++) 
                 {
-                    BitStateChangeEventHandler p = (BitStateChangeEventHandler)l[i];
-                    System.ComponentModel.ISynchronizeInvoke syncer = p.Target as ISynchronizeInvoke;
+                    BitStateChangeEventHandler handler = (BitStateChangeEventHandler)handlers[i];
+                    System.ComponentModel.ISynchronizeInvoke syncer = handler.Target as ISynchronizeInvoke;
 
                     try 
                     {
                         if (syncer != null && syncer.InvokeRequired) 
                         {
-                            syncer.Invoke(p, new object[] {this, e});
+                            syncer.Invoke(handler, new object[] {this, e});
                         }
-                        else p(this, e);
+                        else handler(this, e);
                     }
                     catch { }	// to insure further invocations do not fail
                 }
