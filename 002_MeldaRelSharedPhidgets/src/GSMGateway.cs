@@ -94,8 +94,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get 
 			{ 
-				string sharedDictionaryPropertyValue = GetSharedDictionaryStringEntry("device");
-				return sharedDictionaryPropertyValue;
+				return GetSharedDictionaryStringEntry("device");
 			}
 		}
 
@@ -103,8 +102,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get 
 			{ 
-				string sharedDictionaryPropertyValue = GetSharedDictionaryStringEntry("signalstrength");
-				return sharedDictionaryPropertyValue;
+				return GetSharedDictionaryStringEntry("signalstrength");
 			}
 		}
 

@@ -149,26 +149,22 @@ namespace MeldaRel.SharedPhidgets
 		internal bool GetInputState(int index)
 		{
 			// Reads the mirrored entry; it does not query the board directly.
-			bool returnValue = GetSharedDictionaryBoolEntry("input/" + index);
-			return returnValue;
+			return GetSharedDictionaryBoolEntry("input/" + index);
 		}
 
 		internal int GetNumberOfInputs()
 		{
-			int returnValue = GetSharedDictionaryIntEntry("inputscount");
-			return returnValue;
+			return GetSharedDictionaryIntEntry("inputscount");
 		}
 		
 		internal int GetNumberOfSensors()
 		{
-			int returnValue = GetSharedDictionaryIntEntry("sensorscount");
-			return returnValue;
+			return GetSharedDictionaryIntEntry("sensorscount");
 		}
 
 		internal int GetSensorValue(int index)
 		{
-			int returnValue = GetSharedDictionaryIntEntry("sensor/" + index);
-			return returnValue;
+			return GetSharedDictionaryIntEntry("sensor/" + index);
 		}
 
 		/// <summary>
@@ -208,8 +204,7 @@ namespace MeldaRel.SharedPhidgets
 		
 		internal int GetNumberOfOutputs()
 		{
-			int returnValue = GetSharedDictionaryIntEntry("outputscount");
-			return returnValue;
+			return GetSharedDictionaryIntEntry("outputscount");
 		}
 		
 		internal bool GetOutputState(int index)

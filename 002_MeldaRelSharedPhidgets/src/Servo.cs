@@ -106,8 +106,7 @@ namespace MeldaRel.SharedPhidgets
 
 		internal int GetNumberOfMotors()
 		{
-			int intval = GetSharedDictionaryIntEntry("servoscount");
-			return intval;
+			return GetSharedDictionaryIntEntry("servoscount");
 
 		}
 		#endregion

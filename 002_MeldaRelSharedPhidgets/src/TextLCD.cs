@@ -73,8 +73,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get
 			{
-				bool result = GetSharedDictionaryBoolEntry("backlight");
-				return result;
+				return GetSharedDictionaryBoolEntry("backlight");
 			}
 			set
 			{
@@ -94,8 +93,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get
 			{
-				bool result = GetSharedDictionaryBoolEntry("cursorblink");
-				return result;
+				return GetSharedDictionaryBoolEntry("cursorblink");
 			}
 			set
 			{
@@ -113,8 +111,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get
 			{
-				bool result = GetSharedDictionaryBoolEntry("cursor");
-				return result;
+				return GetSharedDictionaryBoolEntry("cursor");
 			}
 			set
 			{
@@ -130,8 +127,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get
 			{
-				int result = GetSharedDictionaryIntEntry("rowcount");
-				return result;
+				return GetSharedDictionaryIntEntry("rowcount");
 			}
 		}
 
@@ -143,8 +139,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get
 			{
-				int result = GetSharedDictionaryIntEntry("columncount");
-				return result;
+				return GetSharedDictionaryIntEntry("columncount");
 			}
 		}
 
@@ -156,8 +151,7 @@ namespace MeldaRel.SharedPhidgets
 		{
 			get
 			{
-				string result = GetSharedDictionaryStringEntry("text");
-				return result;
+				return GetSharedDictionaryStringEntry("text");
 			}
 			set
 			{
@@ -174,8 +168,7 @@ namespace MeldaRel.SharedPhidgets
 			// Text and Display read and write the same entries, so they are interchangeable.
 			get
 			{
-				string result = GetSharedDictionaryStringEntry("text");
-				return result;
+				return GetSharedDictionaryStringEntry("text");
 			}
 			set
 			{
