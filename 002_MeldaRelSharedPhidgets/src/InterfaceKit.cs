@@ -114,7 +114,7 @@ namespace MeldaRel.SharedPhidgets
 			base.Dispose( disposing );
 		}
 	
-		#region MyRegion
+		#region Collections
 
 		[Browsable(false)]
 			public DigitalInputCollection Inputs{
@@ -229,7 +229,7 @@ namespace MeldaRel.SharedPhidgets
 		/// </summary>
 		public void ActivateOutput(int index, int fallbackMilliseconds){
 			this.NotifySharedDictionary("setoutput/" + index, true);
-			outputFallback[index] = DateTime.Now.AddMilliseconds(fallbackMilliseconds);;
+			outputFallback[index] = DateTime.Now.AddMilliseconds(fallbackMilliseconds);
 		}
 		
 		#endregion
@@ -463,31 +463,28 @@ namespace MeldaRel.SharedPhidgets
 							return;
 
 						else if(property == "output"){
-							BitStateChangeEventArgs msgsend = new BitStateChangeEventArgs();
+							BitStateChangeEventArgs args = new BitStateChangeEventArgs();
 							// Indexed properties need a sixth path element, for example
 							// ".../output/3"; a shorter path throws here.
-							int elem = int.Parse(elementsOfPath.GetValue(5).ToString());
-							msgsend.Index = elem;
-							msgsend.State = (bool)e.Value;
-							this.OnOutputChange(msgsend);
+							args.Index = int.Parse(elementsOfPath.GetValue(5).ToString());
+							args.State = (bool)e.Value;
+							this.OnOutputChange(args);
 						}
 
 						else if(property == "input"){
-							BitStateChangeEventArgs msgsend = new BitStateChangeEventArgs();
-							int elem = int.Parse(elementsOfPath.GetValue(5).ToString());
-							msgsend.Index = elem;
-							msgsend.State = (bool)e.Value;
-							this.OnInputChange(msgsend);
+							BitStateChangeEventArgs args = new BitStateChangeEventArgs();
+							args.Index = int.Parse(elementsOfPath.GetValue(5).ToString());
+							args.State = (bool)e.Value;
+							this.OnInputChange(args);
 						}
 
 						else if(property == "sensor"){
-							IndexSensorChangeEventArgs msgsend = new IndexSensorChangeEventArgs();
-							int elem = int.Parse(elementsOfPath.GetValue(5).ToString());
-							msgsend.Index = elem;
+							IndexSensorChangeEventArgs args = new IndexSensorChangeEventArgs();
+							args.Index = int.Parse(elementsOfPath.GetValue(5).ToString());
 							// The value must be a boxed int; any other numeric type makes this
 							// cast throw.
-							msgsend.Value = (int)e.Value;
-							this.OnSensorChange(msgsend);
+							args.Value = (int)e.Value;
+							this.OnSensorChange(args);
 						}
 					}
 				}
