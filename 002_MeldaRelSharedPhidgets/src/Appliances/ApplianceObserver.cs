@@ -56,16 +56,16 @@ namespace MeldaRel.SharedPhidgets.Appliances
             if (patharray.Length < 4)
                 return;
 
-            string appliancename = patharray.GetValue(3).ToString().ToLower();
-            if (appliancename == "processing")
+            string entryName = patharray.GetValue(3).ToString().ToLower();
+            if (entryName == "processing")
             {
                 OnNotifiedProcessing(e);
             }
 
             if (patharray.Length < 6)
                 return;
-            appliancename = patharray.GetValue(5).ToString().ToLower();
-            if (appliancename == "path")
+            entryName = patharray.GetValue(5).ToString().ToLower();
+            if (entryName == "path")
             {
                 string path = e.Value as string;
                 if (!String.IsNullOrEmpty(path))
