@@ -218,8 +218,8 @@ namespace MeldaRel.SharedPhidgets
 
 				foreach(Object obj in List)
 				{
-					DeviceDescription tmp = (DeviceDescription)obj;
-					if(tmp.SerialNumber == device.SerialNumber && tmp.Type == device.Type)
+					DeviceDescription description = (DeviceDescription)obj;
+					if(description.SerialNumber == device.SerialNumber && description.Type == device.Type)
 					{
 						return;
 					}
@@ -246,10 +246,10 @@ namespace MeldaRel.SharedPhidgets
 				DeviceDescription removeDevice = null;
 				foreach(Object obj in List)
 				{
-					DeviceDescription tmp = (DeviceDescription)obj;
-					if(tmp.SerialNumber == serial && tmp.Type == type)
+					DeviceDescription description = (DeviceDescription)obj;
+					if(description.SerialNumber == serial && description.Type == type)
 					{
-						removeDevice = tmp;
+						removeDevice = description;
 					}
 				}
 				if(null != removeDevice)
@@ -268,10 +268,10 @@ namespace MeldaRel.SharedPhidgets
 			{
 				foreach(Object obj in List)
 				{
-					DeviceDescription tmp = (DeviceDescription)obj;
-					if(tmp.SerialNumber == serial && tmp.Type == type)
+					DeviceDescription description = (DeviceDescription)obj;
+					if(description.SerialNumber == serial && description.Type == type)
 					{
-						return tmp;
+						return description;
 					}
 				}
 			}
