@@ -179,13 +179,13 @@ namespace MeldaRel.SharedPhidgets.Simulation
                     if (splitRoute.Length < 6)
                         return;
 
-                    string deviceId = splitRoute.GetValue(4).ToString();
+                    string channelKind = splitRoute.GetValue(4).ToString();
                     string indexString = splitRoute.GetValue(5).ToString();
 
                     // A remote write to "setoutput/N" lights output label N, then echoes the value
                     // back as "output/N". Other subscribers therefore see the output as applied,
                     // not just requested.
-                    if (deviceId.Equals("setoutput"))
+                    if (channelKind.Equals("setoutput"))
                     {
                         // Int32.Parse throws on a non-numeric index, and the casts throw if the
                         // value has another type. An index past the current layout makes SetOutput
@@ -198,7 +198,7 @@ namespace MeldaRel.SharedPhidgets.Simulation
 
                         baseComponent.NotifySharedDictionary("output/" + indexString, value);
                     }
-                    else if (deviceId.Equals("sensor"))
+                    else if (channelKind.Equals("sensor"))
                     {
                         int index = Int32.Parse(indexString);
                         int value = (int)e.Value;
@@ -352,9 +352,8 @@ namespace MeldaRel.SharedPhidgets.Simulation
             }
 
             // Notify that this device is authoritative over this serial number
-            DeviceDescription description = new DeviceDescription(Constants.PHIDGET_IF,
-                                               this.comboBoxSerial.Text);
-            this.baseComponent.DeviceDescription = description;
+            this.baseComponent.DeviceDescription = new DeviceDescription(Constants.PHIDGET_IF,
+                                                       this.comboBoxSerial.Text);
 
             this.baseComponent.SetAttached();
         }
@@ -443,19 +442,19 @@ namespace MeldaRel.SharedPhidgets.Simulation
                 {
                     string labelNum = i.ToString();
 
-                    System.Windows.Forms.CheckBox checkboxInput = new System.Windows.Forms.CheckBox();
-                    checkboxInput.Dock = System.Windows.Forms.DockStyle.Left;
-                    checkboxInput.Name = "checkboxInput" + labelNum;
-                    checkboxInput.Appearance = System.Windows.Forms.Appearance.Button;
-                    checkboxInput.TabIndex = i + 1;
-                    checkboxInput.Text = labelNum;
-                    checkboxInput.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-                    checkboxInput.Size = new System.Drawing.Size(23, 20);
-                    checkboxInput.FlatStyle = System.Windows.Forms.FlatStyle.System;
-                    checkboxInput.CheckedChanged += new EventHandler(checkBoxInput_CheckedChanged);
-                    this.checkboxInput[i] = checkboxInput;
+                    System.Windows.Forms.CheckBox checkbox = new System.Windows.Forms.CheckBox();
+                    checkbox.Dock = System.Windows.Forms.DockStyle.Left;
+                    checkbox.Name = "checkboxInput" + labelNum;
+                    checkbox.Appearance = System.Windows.Forms.Appearance.Button;
+                    checkbox.TabIndex = i + 1;
+                    checkbox.Text = labelNum;
+                    checkbox.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+                    checkbox.Size = new System.Drawing.Size(23, 20);
+                    checkbox.FlatStyle = System.Windows.Forms.FlatStyle.System;
+                    checkbox.CheckedChanged += new EventHandler(checkBoxInput_CheckedChanged);
+                    this.checkboxInput[i] = checkbox;
 
-                    this.groupBoxInputs.Controls.Add(checkboxInput);
+                    this.groupBoxInputs.Controls.Add(checkbox);
 
                     // This narrow spacer label gives a 3-pixel gap between docked buttons.
                     System.Windows.Forms.Label labelInputSpace = new System.Windows.Forms.Label();
@@ -576,10 +575,10 @@ namespace MeldaRel.SharedPhidgets.Simulation
 
         private void sensorTrackBar_ValueChanged(object sender, System.EventArgs e)
         {
-            AdvancedTrackBar trackbarSensor = (AdvancedTrackBar)sender;
-            int value = trackbarSensor.Value;
+            AdvancedTrackBar trackbar = (AdvancedTrackBar)sender;
+            int value = trackbar.Value;
 
-            baseComponent.NotifySharedDictionary("sensor/"+trackbarSensor.Name, value);
+            baseComponent.NotifySharedDictionary("sensor/"+trackbar.Name, value);
         }
 
         public void SetOutput(int output, bool val)
@@ -616,11 +615,11 @@ namespace MeldaRel.SharedPhidgets.Simulation
 
         private void checkBoxInput_CheckedChanged(object sender, System.EventArgs e)
         {
-            CheckBox checkboxInput = (CheckBox)sender;
-            bool val = checkboxInput.Checked;
+            CheckBox checkbox = (CheckBox)sender;
+            bool val = checkbox.Checked;
             
             // The key is built from the checkbox Text, which InitControls sets to the input index.
-            baseComponent.NotifySharedDictionary("input/" + checkboxInput.Text,
+            baseComponent.NotifySharedDictionary("input/" + checkbox.Text,
                 val);
         }
 
