@@ -454,8 +454,8 @@ namespace MeldaRel.SharedPhidgets.Simulation
                     if (pathSegments.Length < 6)
                         return;
 
-                    string cmd = pathSegments.GetValue(4).ToString();
-                    string method = pathSegments.GetValue(5).ToString();
+                    string cmd = pathSegments[4];
+                    string method = pathSegments[5];
 
                     if (cmd.Equals("set"))
                     {
@@ -465,17 +465,17 @@ namespace MeldaRel.SharedPhidgets.Simulation
                             // and lands in the catch below, so the notification is dropped and
                             // only logged.
                             string text = (string) e.Value;
-                            Image i = TextToImage(text);
+                            Image image = TextToImage(text);
                             
                             // TextToImage always returns a new bitmap, so the image is displayed
                             // whenever text arrives, including empty text.
-                            if (i != null)
-                                DisplayImage(i, currentTransition);
+                            if (image != null)
+                                DisplayImage(image, currentTransition);
 
                             baseComponent.NotifySharedDictionary("text", text);
                             // The rendered text is also published as the current image, so readers
                             // of "image" see what the screen shows after a text command.
-                            baseComponent.NotifySharedDictionary("image", (Bitmap)i);
+                            baseComponent.NotifySharedDictionary("image", (Bitmap)image);
                         }
 
                         // This is a separate if, not an else-if, so after a "text" method the
@@ -483,18 +483,18 @@ namespace MeldaRel.SharedPhidgets.Simulation
                         // runs.
                         if (method.Equals("transition"))
                         {
-                            string t = (string) e.Value;
+                            string transition = (string) e.Value;
 
                             // Any value other than the two recognised names falls back to "none",
                             // but the raw value received is what gets published.
-                            if (t.Equals("transitionleft"))
+                            if (transition.Equals("transitionleft"))
                                 currentTransition = "transitionleft";
-                            else if (t.Equals("transitionright"))
+                            else if (transition.Equals("transitionright"))
                                 currentTransition = "transitionright";
                             else
                                 currentTransition = "none";
 
-                            baseComponent.NotifySharedDictionary("transition", t);
+                            baseComponent.NotifySharedDictionary("transition", transition);
                         }
                         else if (method.Equals("image"))
                         {
@@ -861,8 +861,7 @@ namespace MeldaRel.SharedPhidgets.Simulation
             {
                 comboBoxSerial.Text = Util.GetRandomInt(1000, 100000).ToString();
             }
-            DeviceDescription description = new DeviceDescription(Constants.DEVICE_GRAPHICLCD, comboBoxSerial.Text);
-            baseComponent.DeviceDescription = description;
+            baseComponent.DeviceDescription = new DeviceDescription(Constants.DEVICE_GRAPHICLCD, comboBoxSerial.Text);
             baseComponent.SetAttached();
         }
 
@@ -874,8 +873,8 @@ namespace MeldaRel.SharedPhidgets.Simulation
         {
             if (InvokeRequired)
             {
-                SetDetachedCallback attachThreadsafe = new SetDetachedCallback(SetDetachedUnsafe);
-                Invoke(attachThreadsafe);
+                SetDetachedCallback detachThreadsafe = new SetDetachedCallback(SetDetachedUnsafe);
+                Invoke(detachThreadsafe);
                 return;
             }
 
