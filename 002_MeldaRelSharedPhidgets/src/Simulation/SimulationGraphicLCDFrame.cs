@@ -101,7 +101,7 @@ namespace MeldaRel.SharedPhidgets.Simulation {
 
         }
 
-        private void SimulationColorDisplayFrame_Resize(object sender, EventArgs e) {
+        private void SimulationGraphicLCDFrame_Resize(object sender, EventArgs e) {
             // Screen sits a sixth in from the top-left of the frame; 0.75/1.125 = 2/3 of the
             // frame, e.g. a 480x360 frame gives a 320x240 screen at (80, 60).
             pictureBoxImage.Top = (int) (pictureBoxBackground.Height / 6.0);
@@ -115,8 +115,8 @@ namespace MeldaRel.SharedPhidgets.Simulation {
 
             // Paint scales every image into this rectangle, so it must track the picture box size.
             this.destinationSize = new Rectangle(0, 0, 
-                (int) pictureBoxImage.Width,
-                (int)pictureBoxImage.Height);
+                pictureBoxImage.Width,
+                pictureBoxImage.Height);
         }
 
         private void pictureBoxBackground_MouseDown(object sender,
@@ -681,7 +681,7 @@ namespace MeldaRel.SharedPhidgets.Simulation {
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
             this.Name = "SimulationGraphicLCDFrame";
             this.Text = "Color Display";
-            this.Resize += new System.EventHandler(this.SimulationColorDisplayFrame_Resize);
+            this.Resize += new System.EventHandler(this.SimulationGraphicLCDFrame_Resize);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxImage)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxBackground)).EndInit();
             this.contextMenu.ResumeLayout(false);
