@@ -15,16 +15,16 @@ namespace MeldaRel.SharedPhidgets.Utilities
 		private System.ComponentModel.IContainer components = null;
 
 		public delegate void CollapseBoxClickedEventHandler(object sender);
-		private event CollapseBoxClickedEventHandler bc;
+		private event CollapseBoxClickedEventHandler collapseBoxClicked;
 		public event CollapseBoxClickedEventHandler CollapseBoxClickedEvent
 		{
 			add
 			{
-				bc += value;
+				collapseBoxClicked += value;
 			}
 			remove
 			{
-				bc -= value;
+				collapseBoxClicked -= value;
 			}
 		}
 
@@ -170,8 +170,8 @@ namespace MeldaRel.SharedPhidgets.Utilities
 					}
 					// Raised on every set while collapse mode is on, even when the value did not
 					// change.
-					if (bc != null)
-						bc(this);
+					if (collapseBoxClicked != null)
+						collapseBoxClicked(this);
 				}
 			}
 		}
