@@ -34,12 +34,12 @@ namespace MeldaRel.SharedPhidgets.Utilities
 				return;
 			// The gradient runs from BackColor to GradientColor at Rotation degrees over the whole
 			// client area, not only the clip rectangle.
-			LinearGradientBrush g=new LinearGradientBrush(this.ClientRectangle,this.BackColor,GradientColor,Rotation);
+			LinearGradientBrush brush=new LinearGradientBrush(this.ClientRectangle,this.BackColor,GradientColor,Rotation);
 			try{
-				e.Graphics.FillRectangle(g,this.ClientRectangle);
+				e.Graphics.FillRectangle(brush,this.ClientRectangle);
 			}finally{
-				if(g!=null)
-					g.Dispose();
+				if(brush!=null)
+					brush.Dispose();
 			}
 			// Called after the fill so that normal Paint handlers draw on top of the gradient.
 			base.OnPaint (e);
