@@ -49,8 +49,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 
 			if(dlg.ShowDialog() == DialogResult.OK)
 			{
-				string strFilename = dlg.FileName;
-				LoadFile(strFilename);
+				LoadFile(dlg.FileName);
 			}
 		}
 
@@ -75,8 +74,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 
 			if(dlg.ShowDialog() == DialogResult.OK)
 			{
-				string strFilename = dlg.FileName;
-				SaveFile(strFilename,checkBoxMetadata.Checked, checkBoxTags.Checked, checkBoxGeo.Checked, checkBoxRegions.Checked);
+				SaveFile(dlg.FileName,checkBoxMetadata.Checked, checkBoxTags.Checked, checkBoxGeo.Checked, checkBoxRegions.Checked);
 			}
 		}
 		/// <summary>
@@ -144,8 +142,7 @@ namespace MeldaRel.SharedPhidgets.Utilities
 				buttonQuickSave.Enabled = true;
 				// The label shows only the file name, while currentFileName keeps the full path
 				// for quick save.
-				string f = Path.GetFileName(file);
-				labelFile.Text = f;
+				labelFile.Text = Path.GetFileName(file);
 			}
 		}
 		/// <summary>
