@@ -189,7 +189,7 @@ namespace MeldaRel.SharedPhidgets
             // splitContainer.Panel1
             // 
             this.splitContainer.Panel1.Controls.Add(this.panelImage);
-            this.splitContainer.Panel1.Resize += new System.EventHandler(this.splitContainer1_Panel1_Resize);
+            this.splitContainer.Panel1.Resize += new System.EventHandler(this.splitContainer_Panel1_Resize);
             // 
             // splitContainer.Panel2
             // 

@@ -12,7 +12,7 @@ namespace MeldaRel.SharedPhidgets
         private GraphicLCD colordisplay;
         private EventHandler colordisplay_AttachHandler;
         private EventHandler colordisplay_DetachHandler;
-        private ColorDisplayEventHandler colordisplay_ImageChange;
+        private ColorDisplayEventHandler colordisplay_ImageChangeHandler;
 
         /// <summary>
         /// inDrawing is true only between a mouse down and a mouse up on the sketch canvas.
@@ -34,7 +34,7 @@ namespace MeldaRel.SharedPhidgets
 
             colordisplay_AttachHandler = new EventHandler(colordisplay_Attach);
             colordisplay_DetachHandler = new EventHandler(colordisplay_Detach);
-            colordisplay_ImageChange = new ColorDisplayEventHandler(colordisplay_Change);
+            colordisplay_ImageChangeHandler = new ColorDisplayEventHandler(colordisplay_Change);
 
             ResizePanelImage();
             InitImage();
@@ -97,7 +97,7 @@ namespace MeldaRel.SharedPhidgets
                 {
                     this.colordisplay.Attach -= colordisplay_AttachHandler;
                     this.colordisplay.Detach -= colordisplay_DetachHandler;
-                    this.colordisplay.DisplayedImageChange -= colordisplay_ImageChange;
+                    this.colordisplay.DisplayedImageChange -= colordisplay_ImageChangeHandler;
                 }
 
                 this.colordisplay = value;
@@ -106,7 +106,7 @@ namespace MeldaRel.SharedPhidgets
                 {
                     this.colordisplay.Attach += colordisplay_AttachHandler;
                     this.colordisplay.Detach += colordisplay_DetachHandler;
-                    this.colordisplay.DisplayedImageChange += colordisplay_ImageChange;
+                    this.colordisplay.DisplayedImageChange += colordisplay_ImageChangeHandler;
 
                     // A device that is already attached will not raise Attach again, so run the
                     // attach handler directly to set the serial number title and enable the
@@ -263,7 +263,7 @@ namespace MeldaRel.SharedPhidgets
         }
         #region drawing
 
-        private void splitContainer1_Panel1_Resize(object sender, EventArgs e)
+        private void splitContainer_Panel1_Resize(object sender, EventArgs e)
         {
             ResizePanelImage();
         }
