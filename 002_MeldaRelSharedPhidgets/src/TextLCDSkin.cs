@@ -292,7 +292,7 @@ namespace MeldaRel.SharedPhidgets
             this.textBoxDisplay.Name = "textBoxDisplay";
             this.textBoxDisplay.Size = new System.Drawing.Size(347, 88);
             this.textBoxDisplay.TabIndex = 0;
-            this.textBoxDisplay.TextChanged += new System.EventHandler(this.textBox1_TextChanged);
+            this.textBoxDisplay.TextChanged += new System.EventHandler(this.textBoxDisplay_TextChanged);
             // 
             // checkBoxCursorBlink
             // 
@@ -544,7 +544,7 @@ namespace MeldaRel.SharedPhidgets
 			}
 		}
 
-		private void textBox1_TextChanged(object sender, System.EventArgs e)
+		private void textBoxDisplay_TextChanged(object sender, System.EventArgs e)
 		{
 			string text = textBoxDisplay.Text;
 			// update the LCD to display what's in the textarea.
