@@ -159,18 +159,18 @@ namespace MeldaRel.SharedPhidgets
 
             // Each axis keeps at most 1200 points, 60 seconds at the 50 ms tick, and the oldest
             // fall off first.
-            RollingPointPairList list1 = new RollingPointPairList(1200);
-            RollingPointPairList list2 = new RollingPointPairList(1200);
-            RollingPointPairList list3 = new RollingPointPairList(1200);
+            RollingPointPairList listX = new RollingPointPairList(1200);
+            RollingPointPairList listY = new RollingPointPairList(1200);
+            RollingPointPairList listZ = new RollingPointPairList(1200);
 
             // Initially, the curves are added with no data points (lists are empty)
             // and there will be no symbols
             curveX = myPane.AddCurve("X Axis (0)",
-               list1, Color.Red, SymbolType.None);
+               listX, Color.Red, SymbolType.None);
             curveY = myPane.AddCurve("Y Axis (1)",
-               list2, Color.Green, SymbolType.None);
+               listY, Color.Green, SymbolType.None);
             curveZ = myPane.AddCurve("Z Axis (2)",
-               list3, Color.Blue, SymbolType.None);
+               listZ, Color.Blue, SymbolType.None);
 
 
             curveX.Line.Width = 2.0F;

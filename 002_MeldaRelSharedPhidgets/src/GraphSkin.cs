@@ -180,8 +180,8 @@ namespace MeldaRel.SharedPhidgets
 
             // Holds at most 1200 points, and the oldest are dropped as new ones arrive; at one
             // point per 50 ms tick that is 60 seconds, twice the 30-second window shown.
-            RollingPointPairList list1 = new RollingPointPairList(1200);
-            curve = myPane.AddCurve("Values", list1, lineColor, SymbolType.None);
+            RollingPointPairList list = new RollingPointPairList(1200);
+            curve = myPane.AddCurve("Values", list, lineColor, SymbolType.None);
             curve.Label.IsVisible = false;
             curve.Line.Width = lineWidth;
             curve.Symbol.Size = 8;
