@@ -378,7 +378,7 @@ Description("The highlight background color of the selected item.")
 			size.Height = size.Height - 2;
 			size.Width = size.Width-2;
 			FontFamily arial = new FontFamily("Arial");
-			FontStyle font = FontStyle.Regular;
+			FontStyle style = FontStyle.Regular;
 			int fontsize = 40;
 
 			foreach(string str in menuItems)
@@ -386,27 +386,27 @@ Description("The highlight background color of the selected item.")
 				// An empty row measures nothing, so it sets no size.
 				if(str.Length == 0)
 					continue;
-				int goodheight = 5;
-				Font basefont = new Font(arial,goodheight,font);
+				int startsize = 5;
+				Font basefont = new Font(arial,startsize,style);
 				SizeF basesize = g.MeasureString(str,basefont);
-				int goodheight1 = 5;
+				int goodheight = 5;
 				while(((int)basesize.Height) < size.Height)
 				{
-					goodheight1++;
-					basefont = new Font(arial,goodheight1,font);
+					goodheight++;
+					basefont = new Font(arial,goodheight,style);
 					basesize = g.MeasureString(str,basefont);
 				}
-				basefont = new Font(arial,goodheight,font);
+				basefont = new Font(arial,startsize,style);
 				basesize = g.MeasureString(str,basefont);
-				int goodwidth = goodheight;
+				int goodwidth = startsize;
 				while(((int)basesize.Width) < size.Width)
 				{
 					goodwidth++;
-					basefont = new Font(arial,goodwidth,font);
+					basefont = new Font(arial,goodwidth,style);
 					basesize = g.MeasureString(str,basefont);
 				}
 		
-				int minsize = Math.Min(goodheight1,goodwidth);
+				int minsize = Math.Min(goodheight,goodwidth);
 
 				fontsize = Math.Min(fontsize,minsize);
 			}
