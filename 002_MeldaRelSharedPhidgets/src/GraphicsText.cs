@@ -20,7 +20,7 @@ namespace MeldaRel.SharedPhidgets
         private System.Drawing.StringFormat stringformat;
         private int size = 17;
         private System.Drawing.Image smallImage = null;
-        private MessageStylePreset type;
+        private MessageStylePreset messageStylePreset;
         private string headline;
         private UpdatedImageEventHandler updatedImage;
 
@@ -233,11 +233,11 @@ namespace MeldaRel.SharedPhidgets
         {
             get
             {
-                return this.type;
+                return this.messageStylePreset;
             }
             set
             {
-                type = value;
+                messageStylePreset = value;
                 this.SetMessageStyle();
                 RefreshImage();
             }
@@ -304,7 +304,7 @@ namespace MeldaRel.SharedPhidgets
         /// </summary>
         private void SetMessageStyle()
         {
-            switch (this.type)
+            switch (this.messageStylePreset)
             {
 
                 case MessageStylePreset.MessageBlackBlue:
