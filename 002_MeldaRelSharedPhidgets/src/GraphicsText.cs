@@ -476,8 +476,8 @@ namespace MeldaRel.SharedPhidgets
             // create a font family, the style, and a starting size
             FontFamily fontFamily = new FontFamily("Arial");
             FontStyle fontStyle = FontStyle.Regular;
-            int do_size = 5;
-            Font f = new System.Drawing.Font(fontFamily, do_size, fontStyle);
+            int startSize = 5;
+            Font f = new System.Drawing.Font(fontFamily, startSize, fontStyle);
 
             // measure 
             SizeF ms = g.MeasureString(text, f);
@@ -485,13 +485,13 @@ namespace MeldaRel.SharedPhidgets
 
             // determine a font size that will fill the maximum height
             // ------------------------------------------------------------
-            int flow = 5;
+            int heightSize = 5;
             // Grows the size by one point until the measured height reaches the target; an empty
             // string or a target that cannot be reached can keep this loop running.
             while ((int)ms.Height < maximumText.Height)
             {
-                flow++;
-                f = new System.Drawing.Font(fontFamily, flow, fontStyle);
+                heightSize++;
+                f = new System.Drawing.Font(fontFamily, heightSize, fontStyle);
         
                 // measure 
                 ms = g.MeasureString(text, f);
@@ -499,17 +499,17 @@ namespace MeldaRel.SharedPhidgets
 
             // determine a font size that will fill the maximum width
             // ------------------------------------------------------------
-            f = new System.Drawing.Font(fontFamily, do_size, fontStyle);
+            f = new System.Drawing.Font(fontFamily, startSize, fontStyle);
             ms = g.MeasureString(text, f);
             
 
             // Restarts from 5 so the width search is independent of the height result.
-            int fo_size = 5;
+            int widthSize = 5;
             while ((int)ms.Width < maximumText.Width)
             {
                 // increase font size
-                fo_size++;
-                f = new System.Drawing.Font(fontFamily, fo_size, fontStyle);
+                widthSize++;
+                f = new System.Drawing.Font(fontFamily, widthSize, fontStyle);
 
                 // measure 
                 ms = g.MeasureString(text, f);
@@ -517,7 +517,7 @@ namespace MeldaRel.SharedPhidgets
             }
 
             // the width and height would need different font sizes, select smaller ones
-            int fontsize = Math.Min(flow, fo_size);
+            int fontsize = Math.Min(heightSize, widthSize);
 
             return fontsize;
 
