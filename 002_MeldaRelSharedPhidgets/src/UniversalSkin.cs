@@ -272,7 +272,7 @@ namespace MeldaRel.SharedPhidgets
 				displayedDev = dev;
 
 				// Create interface skin using reflection
-				UserControl skin = (UserControl) objectFactory.GetInterfaceSkin(dev, VisualizationType.GraphicalSkin);				
+				UserControl skin = objectFactory.GetInterfaceSkin(dev, VisualizationType.GraphicalSkin);				
 				// If assembly successfully created...
 				if(skin != null)
 				{
