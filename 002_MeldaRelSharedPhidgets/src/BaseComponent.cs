@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Threading;
 
 using MeldaRel.Networking;
 using MeldaRel.SharedPhidgets.Utilities;
@@ -273,7 +274,10 @@ namespace MeldaRel.SharedPhidgets
 			{
 				if (entry.Value is bool && (bool)entry.Value)
 				{
-					DeviceDescription = new DeviceDescription(ComponentType, Util.GetSerialFromPath(entry.Path));
+					// Of the threads that find the device at once, only the first binds it.
+					DeviceDescription found = new DeviceDescription(ComponentType, Util.GetSerialFromPath(entry.Path));
+					if (Interlocked.CompareExchange(ref deviceDescription, found, null) == null)
+						DeviceDescription = found;
 					return;
 				}
 			}

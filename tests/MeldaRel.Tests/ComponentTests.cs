@@ -212,6 +212,20 @@ namespace MeldaRel.Tests
 			device[path + "/attached"] = true;
 			Shared.WaitFor(() => lcd.Attached);
 			Assert.Equal("106", lcd.DeviceDescription.SerialNumber);
+			// AutoAttach set while the device is attached binds it once. The dispatch thread meets
+			// the setter only now and then, hence fifty components.
+			int laterAttaches = 0;
+			List<TextLCD> later = new List<TextLCD>();
+			for (int i = 0; i < 50; i++)
+			{
+				TextLCD other = new TextLCD();
+				other.Attach += delegate { Interlocked.Increment(ref laterAttaches); };
+				other.AutoAttach = true;
+				later.Add(other);
+			}
+			Thread.Sleep(200); // their Enter notifications go through
+			Assert.Equal(50, laterAttaches);
+			later.ForEach(x => x.Dispose());
 
 			device[path + "/attached"] = false;
 			Shared.WaitFor(() => !lcd.Attached);
